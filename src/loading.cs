@@ -1,0 +1,14 @@
+using UnityEngine;
+using System.Collections;
+using UnityEngine.SceneManagement;
+
+public class loading : MonoBehaviour {
+
+	// Use this for initialization
+	IEnumerator Start () {
+		// Loads the scene at build index 1; yielding keeps this coroutine running until the load
+		// finishes.
+		AsyncOperation async = SceneManager.LoadSceneAsync(1);
+		yield return async;
+	}
+}
