@@ -3,7 +3,6 @@ using System.Collections;
 using UnityEngine.UI;
 using System.Collections.Generic;
 using UnityEngine.SceneManagement;
-using ParticleSpawner;
 
 public partial class Gameplay : MonoBehaviour
 {
@@ -420,7 +419,7 @@ public partial class Gameplay : MonoBehaviour
                     GameObject tempobject = transform.FindChild("StickerCollection/StickerBoard/StickerPanel").gameObject;
                     GameObject temp_object2 = tempobject.transform.FindChild(stickercount.ToString()).gameObject;
                     temp_object2.transform.FindChild("sticker_shine_1").SetParent(transform.parent.FindChild("ParticleSpawner"));
-                    ParticlePool.Despawn(transform.parent.FindChild("ParticleSpawner/sticker_shine_1"));
+                    ParticleSpawner.ParticlePool.Despawn(transform.parent.FindChild("ParticleSpawner/sticker_shine_1"));
                 }
                 Gameplay_lionSound.instance.StickerStar();
                 new_pos = StickerClone.transform as RectTransform;
@@ -443,13 +442,13 @@ public partial class Gameplay : MonoBehaviour
         Gameplay_lionSound.instance.GetComponent<AudioSource>().Stop();
         Gameplay_lionSound.instance.GiftDrumRollEnd();
         transform.FindChild("Background/WaterParent/GiftBox/gift_box_anim_rect").GetComponent<Animator>().SetTrigger("GiftBlast");
-        Transform balloons = ParticlePool.Spawn("balloon");
+        Transform balloons = ParticleSpawner.ParticlePool.Spawn("balloon");
         balloons.localPosition = new Vector3(0f, 0f, -1f);
         balloons.localScale = new Vector3(1f, 1f, 1f);
-        Transform balloons_test = ParticlePool.Spawn("balloon-test");
+        Transform balloons_test = ParticleSpawner.ParticlePool.Spawn("balloon-test");
         balloons_test.localPosition = new Vector3(0f, -331f, -1f);
         balloons_test.localScale = new Vector3(1f, 1f, 1f);
-        Transform confetti = ParticlePool.Spawn("confetti");
+        Transform confetti = ParticleSpawner.ParticlePool.Spawn("confetti");
         confetti.localPosition = new Vector3(-2f, 311f, -1f);
         confetti.localScale = new Vector3(1f, 1f, 1f);
         StartCoroutine("ToysFromGift");

@@ -552,6 +552,11 @@ public partial class Main_menu : MonoBehaviour
         StickerGiftCount();
         StartCoroutine("GiftButtonClicked");
     }
+    void StickerGiftCount()
+    {
+        Sticker = xdocument_handling.instance.Xdoc_StickerCollection.Element("Resources").Element("Sticker").Elements("CollectedStickers").Count();
+        Gift = xdocument_handling.instance.Xdoc_StickerCollection.Element("Resources").Element("Gift").Elements("GiftCollection").Count();
+    }
     IEnumerator GiftButtonClicked()
     {
         yield return new WaitForSeconds(0.35f);
