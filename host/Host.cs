@@ -77,13 +77,13 @@ public static class Host
                 float seconds;
                 if (float.TryParse(rest, NumberStyles.Float, CultureInfo.InvariantCulture, out seconds))
                 {
-                    StandIn.Run(seconds);
+                    StandIn.Run(Math.Max(seconds, StandIn.FrameStep));
                 }
                 else
                 {
                     Console.WriteLine("wait takes seconds: " + rest);
+                    StandIn.Step();
                 }
-                StandIn.Step();
                 break;
             case "show":
                 Show(rest);
@@ -315,13 +315,13 @@ public static class Host
         Console.Write(text.ToString());
     }
 
-    static void Describe(Transform t, string label, int depth, StringBuilder text)
+    static void Describe(Transform t, string name, int depth, StringBuilder text)
     {
-        text.Append(' ', depth * 2).Append(label);
-        Text label_ = t.GetComponent<Text>();
-        if (label_ != null && label_.enabled)
+        text.Append(' ', depth * 2).Append(name);
+        Text label = t.GetComponent<Text>();
+        if (label != null && label.enabled)
         {
-            text.Append(" \"").Append((label_.text ?? "").Replace("\n", "\\n")).Append('"');
+            text.Append(" \"").Append((label.text ?? "").Replace("\n", "\\n")).Append('"');
         }
         Image image = t.GetComponent<Image>();
         if (image != null && image.enabled && image.sprite != null)

@@ -8,7 +8,7 @@ using UnityEngine.UI;
 static partial class Scene
 {
     static Main_menu menu;
-    static SkeletonAnimation MenuLionIdle;
+    static SkeletonAnimation menuLion;
 
     static void BuildCanvas(GameObject canvas, GameObject eventSystem, GameObject controller)
     {
@@ -101,7 +101,7 @@ static partial class Scene
         Make(screen, "FishSpineMainscreen", -420, -320);
 
         GameObject lion = Make(screen, "MenuLion", 430, -230);
-        MenuLionIdle = lion.AddComponent<SkeletonAnimation>();
+        menuLion = lion.AddComponent<SkeletonAnimation>();
         lion.AddComponent<AudioSource>();
         Clips(lion.AddComponent<MainMenuLionAnimation>());
         lion.AddComponent<ScreenScale_Lion>();
@@ -138,6 +138,8 @@ static partial class Scene
         GridLayoutGroup layout = grid.AddComponent<GridLayoutGroup>();
         layout.cellSize = new Vector2(100, 100);
         layout.spacing = new Vector2(20, 15);
+        layout.constraint = GridLayoutGroup.Constraint.FixedRowCount;
+        layout.constraintCount = 3;
         GameObject scrollbar = Make(scroll, "Scrollbar", 0, -200);
         Scrollbar bar = scrollbar.AddComponent<Scrollbar>();
         bar.onValueChanged.AddPersistentListener(menu, "OnValueChanged", bar);

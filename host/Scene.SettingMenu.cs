@@ -133,9 +133,7 @@ static partial class Scene
         SettingButton(container, "NumberGame", 0, -250, "NumberGameClicked", null);
 
         GameObject modes = Make(container, "VisibleMode", 0, 0, false);
-        // CloseVisibleModeButton does not switch the settings' buttons back on; the legacy back handler does.
-        SettingButton(modes, "Btn_Back", -500, 300, "CloseVisibleModeButton", modes).GetComponent<Button>()
-            .onClick.AddPersistentListener(settings, "OnBackButtonPressed");
+        SettingButton(modes, "Btn_Back", -500, 300, "CloseVisibleModeButton", modes);
         ModeToggle(modes, "Tracing", 100, "IsTracingModeModeToggle");
         ModeToggle(modes, "Learning", 0, "IsLearningModeModeToggle");
         ModeToggle(modes, "FillTheBlank", -100, "IsFillTheBlanksModeModeToggle");

@@ -50,20 +50,19 @@ static partial class Scene
         BuildCanvas(canvas, eventSystem, controller);
         Singletons(resolution, canvas, controller);
         BuildCamera(camera, canvas);
-
         Gameplay_lionSound lion = lionSound.AddComponent<Gameplay_lionSound>();
         lionSound.AddComponent<AudioSource>();
         lion.gameplay = gameplay.gameObject;
         Clips(lion);
-        GameController game = gameController.AddComponent<GameController>();
-        game.SoundBG = controller;
+        gameController.AddComponent<GameController>().SoundBG = controller;
 
         foreach (GameObject root in roots)
         {
             root.SetActive(true);
         }
         UnityEngine.Object.Destroy(holder);
-        MenuLionIdle.AnimationName = "Standing_Left_Pose_Idle";
+        // The menu lion's skeleton starts on its idle pose, as its inspector would set it.
+        menuLion.AnimationName = "Standing_Left_Pose_Idle";
     }
 
     // A root object, inactive until the scene is complete.
@@ -150,7 +149,8 @@ static partial class Scene
         {
             foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
             {
-                bool serialized = field.IsPublic || field.IsDefined(typeof(SerializeField), false);
+                bool serialized = (field.IsPublic || field.IsDefined(typeof(SerializeField), false))
+                    && !field.IsDefined(typeof(HideInInspector), false);
                 if (serialized && field.FieldType == typeof(AudioClip) && field.GetValue(script) == null)
                 {
                     field.SetValue(script, Resources.Load<AudioClip>("Sound/" + field.Name));

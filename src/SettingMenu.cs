@@ -818,6 +818,7 @@ public class SettingMenu : MonoBehaviour {
     IEnumerator CloseVisibleModeUpdate(GameObject visiblemode)
     {
         yield return new WaitForSeconds(0.35f);
+        SettingButtonHandle(true);
         // The gift helper is not shown again here; only the panel's own controls are restored.
         visiblemode.SetActive(false);
         visiblemode.transform.parent.FindChild("Btn_Rateus").gameObject.SetActive(true);
