@@ -143,6 +143,12 @@ static partial class Scene
         GameObject scrollbar = Make(scroll, "Scrollbar", 0, -200);
         Scrollbar bar = scrollbar.AddComponent<Scrollbar>();
         bar.onValueChanged.AddPersistentListener(menu, "OnValueChanged", bar);
+        // The scroll view, six sticker columns wide: the bar slides the grid, and the tabs' reset of the grid to x = 0
+        // brings the bar (and so the page dots) back to the start.
+        ScrollRect view = scroll.AddComponent<ScrollRect>();
+        view.content = (RectTransform)grid.transform;
+        view.horizontalScrollbar = bar;
+        Size(scroll, 700, 330);
 
         GameObject bottom = Make(background, "Bottom", 0, -250, false);
         for (int page = 1; page <= 6; page++)

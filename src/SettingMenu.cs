@@ -503,6 +503,16 @@ public class SettingMenu : MonoBehaviour {
             ContentPanel.transform.FindChild("KeyboardLayout/ABCD").gameObject.SetActive(false);
             ContentPanel.transform.FindChild("KeyboardLayout/Qwerty").gameObject.SetActive(true);
         }
+        if (xdocument_handling.instance.Xdoc_SettingMenu.Root.Element("Setting").Element("Hint").Attribute("value").Value == "true")
+		{
+			ContentPanel.transform.FindChild("ShowHint/Button/Enable").gameObject.SetActive(true);
+			ContentPanel.transform.FindChild("ShowHint/Button/Disable").gameObject.SetActive(false);
+		}
+		else
+		{
+			ContentPanel.transform.FindChild("ShowHint/Button/Enable").gameObject.SetActive(false);
+			ContentPanel.transform.FindChild("ShowHint/Button/Disable").gameObject.SetActive(true);
+		}
         if (xdocument_handling.instance.Xdoc_SettingMenu.Root.Element("Setting").Element("GenerateReport").Attribute("value").Value == "true")
 		{
 			ContentPanel.transform.FindChild("GenerateReportCard/Button/Enable").gameObject.SetActive(true);
