@@ -148,14 +148,23 @@ public static class Host
         return go;
     }
 
+    // A finger on the button: Gameplay reads every touch (a tap on Resume releases a letter held when the game paused),
+    // so the click, delivered as the finger lifts, comes with a touch began and ended on the button's point.
     static void Tap(string path)
     {
         GameObject go = FindOrSay(path);
-        if (go != null && !StandIn.Click(go))
+        if (go == null)
+        {
+            StandIn.Step();
+            return;
+        }
+        Vector2 point = Point(go);
+        Finger(TouchPhase.Began, point);
+        if (!StandIn.Click(go))
         {
             Console.WriteLine("tap not delivered: " + path);
         }
-        StandIn.Step();
+        Finger(TouchPhase.Ended, point);
     }
 
     // One finger: began on FROM, moved over a few frames, ended on TO. Object names may hold spaces, so the split

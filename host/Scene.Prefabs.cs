@@ -164,7 +164,9 @@ static partial class Scene
         Img(root, "Gameplay/pause_background");
         GamePause pause = root.AddComponent<GamePause>();
         root.AddComponent<ScreenScale_Pause>();
-        GameObject resume = Make(root, "Btn_Resume");
+        // Below the word's boxes and above the tiles: Gameplay also reads the tap on it as a touch, and the finger lifts
+        // where no collider is (a box grown for a letter held when the game paused would otherwise take the letter).
+        GameObject resume = Make(root, "Btn_Resume", 0, -150);
         Img(resume, "Gameplay/btn_resume");
         Btn(resume, pause, "OnResumeClick");
         Txt(Make(resume, "Text"), "Resume");

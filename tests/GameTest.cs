@@ -1,7 +1,9 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Xml.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -71,6 +73,35 @@ public abstract class GameTest : IDisposable
     protected static GameObject Find(string path)
     {
         return Host.Find(path);
+    }
+
+    /// <summary>
+    /// Spells the current word of a mode ("Tracing", "Learning" or "FillTheBlank") the way a child would: for each box
+    /// still to fill (its sprite still a "Disable" one), in order, drags the free tile with that box's letter onto it and
+    /// waits half a second. Returns the console output.
+    /// </summary>
+    protected string Spell(string mode)
+    {
+        string board = "Gameplay/" + mode;
+        string output = "";
+        Transform boxes = Find(board + "/LetterBackGround/LetterBox").transform;
+        foreach (Transform box in Enumerable.Range(0, boxes.childCount).Select(i => boxes.GetChild(i)).ToList())
+        {
+            if (!box.FindChild("GameObject").GetComponent<Image>().sprite.name.Contains("Disable"))
+            {
+                continue;
+            }
+            string letter = box.FindChild("GameObject/Text").GetComponent<Text>().text;
+            foreach (Transform tile in Find(board + "/LettersPanel/Panel").transform)
+            {
+                if (tile.GetComponent<BoxCollider>().enabled && tile.FindChild("GameObject/Text").GetComponent<Text>().text == letter)
+                {
+                    output += Run("drag " + board + "/LettersPanel/Panel/" + tile.name + " " + board + "/LetterBackGround/LetterBox/" + box.name, "wait 0.5");
+                    break;
+                }
+            }
+        }
+        return output;
     }
 
     public void Dispose()
