@@ -29,4 +29,18 @@ public class StartTests : GameTest
         Assert.Equal(3, word.Length);
         Assert.Equal(word.OrderBy(c => c), tileLetters.OrderBy(c => c));
     }
+
+    [Fact]
+    public void TheLayoutFollowsTheScreensAspectAndItsChanges()
+    {
+        Start(1024, 768);
+        Run("wait 1");
+        Transform boat = Find("MainScreen/Boat").transform;
+        Assert.Equal(1024f / 768f / 1.6f, boat.localScale.x, 3);
+
+        Screen.SetResolution(1920, 1080, false);
+        Run("wait 0.5");
+        Assert.Equal(boat.GetComponent<ScreenScale>().wideScreenScale, boat.localScale);
+        Assert.Equal(ScreenType.Wide, ResolutionDetector.instance.screenType);
+    }
 }
