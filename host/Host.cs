@@ -46,7 +46,7 @@ public static class Host
                 Drag(rest);
                 break;
             case "touch":
-                TouchAt(rest);
+                TouchAt(rest, false);
                 break;
             case "slide":
                 Slide(rest);
@@ -152,19 +152,7 @@ public static class Host
     // so the click, delivered as the finger lifts, comes with a touch began and ended on the button's point.
     static void Tap(string path)
     {
-        GameObject go = FindOrSay(path);
-        if (go == null)
-        {
-            StandIn.Step();
-            return;
-        }
-        Vector2 point = Point(go);
-        Finger(TouchPhase.Began, point);
-        if (!StandIn.Click(go))
-        {
-            Console.WriteLine("tap not delivered: " + path);
-        }
-        Finger(TouchPhase.Ended, point);
+        TouchAt(path, true);
     }
 
     // One finger: began on FROM, moved over a few frames, ended on TO. Object names may hold spaces, so the split
@@ -196,7 +184,7 @@ public static class Host
         Finger(TouchPhase.Ended, end);
     }
 
-    static void TouchAt(string path)
+    static void TouchAt(string path, bool click)
     {
         GameObject go = FindOrSay(path);
         if (go == null)
@@ -206,6 +194,10 @@ public static class Host
         }
         Vector2 point = Point(go);
         Finger(TouchPhase.Began, point);
+        if (click && !StandIn.Click(go))
+        {
+            Console.WriteLine("tap not delivered: " + path);
+        }
         Finger(TouchPhase.Ended, point);
     }
 
