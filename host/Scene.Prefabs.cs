@@ -70,7 +70,8 @@ static partial class Scene
     {
         GameObject root = Prefab(name);
         Size(root, 110, 110);
-        Collider(root, 100, 100);
+        // Off until InstructionHelp turns input on, as the word's boxes.
+        Collider(root, 100, 100).enabled = false;
         Anim(root);
         root.AddComponent<Canvas>().sortingOrder = 6;
         LayoutElement layout = root.AddComponent<LayoutElement>();
