@@ -8,20 +8,9 @@ namespace UnityEngine
 
     public class Renderer : Component
     {
-        bool m_Enabled = true;
-        int m_SortingOrder;
+        public bool enabled { get; set; } = true;
 
-        public bool enabled
-        {
-            get { return m_Enabled; }
-            set { m_Enabled = value; }
-        }
-
-        public int sortingOrder
-        {
-            get { return m_SortingOrder; }
-            set { m_SortingOrder = value; }
-        }
+        public int sortingOrder { get; set; }
     }
 
     public class MeshRenderer : Renderer
@@ -37,44 +26,23 @@ namespace UnityEngine
 
     public class Canvas : Behaviour
     {
-        int m_SortingOrder;
-        bool m_OverrideSorting;
-        RenderMode m_RenderMode;
+        public int sortingOrder { get; set; }
 
-        public int sortingOrder
-        {
-            get { return m_SortingOrder; }
-            set { m_SortingOrder = value; }
-        }
+        public bool overrideSorting { get; set; }
 
-        public bool overrideSorting
-        {
-            get { return m_OverrideSorting; }
-            set { m_OverrideSorting = value; }
-        }
-
-        public RenderMode renderMode
-        {
-            get { return m_RenderMode; }
-            set { m_RenderMode = value; }
-        }
+        public RenderMode renderMode { get; set; }
     }
 
     /// <summary>Emits nothing: plays from the start (as with play-on-awake) until stopped.</summary>
     public class ParticleSystem : Component
     {
         bool m_Playing = true;
-        float m_Time;
         ParticleSystem m_Death1;
 
         public bool isPlaying { get { return m_Playing; } }
 
         /// <summary>Playback position in seconds: a plain value.</summary>
-        public float time
-        {
-            get { return m_Time; }
-            set { m_Time = value; }
-        }
+        public float time { get; set; }
 
         public void Play() { m_Playing = true; }
 

@@ -10,24 +10,12 @@ namespace UnityEngine.UI
 {
     public class Selectable : MonoBehaviour
     {
-        bool m_Interactable = true;
-
-        public bool interactable
-        {
-            get { return m_Interactable; }
-            set { m_Interactable = value; }
-        }
+        public bool interactable { get; set; } = true;
     }
 
     public class Button : Selectable
     {
-        UnityEvent m_OnClick = new UnityEvent();
-
-        public UnityEvent onClick
-        {
-            get { return m_OnClick; }
-            set { m_OnClick = value; }
-        }
+        public UnityEvent onClick { get; set; } = new UnityEvent();
     }
 
     public class Slider : Selectable

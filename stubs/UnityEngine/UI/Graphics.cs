@@ -4,20 +4,9 @@ namespace UnityEngine.UI
 {
     public abstract class Graphic : MonoBehaviour
     {
-        Color m_Color = new Color(1f, 1f, 1f, 1f);
-        bool m_RaycastTarget = true;
+        public virtual Color color { get; set; } = new Color(1f, 1f, 1f, 1f);
 
-        public virtual Color color
-        {
-            get { return m_Color; }
-            set { m_Color = value; }
-        }
-
-        public virtual bool raycastTarget
-        {
-            get { return m_RaycastTarget; }
-            set { m_RaycastTarget = value; }
-        }
+        public virtual bool raycastTarget { get; set; } = true;
 
         /// <summary>The art is blank, so there is no native size to take: the size is left as it is.</summary>
         public virtual void SetNativeSize()
@@ -27,14 +16,9 @@ namespace UnityEngine.UI
 
     public class Image : Graphic
     {
-        Sprite m_Sprite;
         float m_FillAmount = 1f;
 
-        public Sprite sprite
-        {
-            get { return m_Sprite; }
-            set { m_Sprite = value; }
-        }
+        public Sprite sprite { get; set; }
 
         public float fillAmount
         {
@@ -56,13 +40,7 @@ namespace UnityEngine.UI
 
     public class Shadow : MonoBehaviour
     {
-        Color m_EffectColor = new Color(0f, 0f, 0f, 0.5f);
-
-        public Color effectColor
-        {
-            get { return m_EffectColor; }
-            set { m_EffectColor = value; }
-        }
+        public Color effectColor { get; set; } = new Color(0f, 0f, 0f, 0.5f);
     }
 
     public class Outline : Shadow

@@ -11,27 +11,11 @@ namespace UnityEngine.UI
 {
     public class LayoutElement : MonoBehaviour
     {
-        float m_PreferredWidth = -1f;
-        float m_PreferredHeight = -1f;
-        bool m_IgnoreLayout;
+        public virtual float preferredWidth { get; set; } = -1f;
 
-        public virtual float preferredWidth
-        {
-            get { return m_PreferredWidth; }
-            set { m_PreferredWidth = value; }
-        }
+        public virtual float preferredHeight { get; set; } = -1f;
 
-        public virtual float preferredHeight
-        {
-            get { return m_PreferredHeight; }
-            set { m_PreferredHeight = value; }
-        }
-
-        public virtual bool ignoreLayout
-        {
-            get { return m_IgnoreLayout; }
-            set { m_IgnoreLayout = value; }
-        }
+        public virtual bool ignoreLayout { get; set; }
     }
 
     public abstract class LayoutGroup : MonoBehaviour
