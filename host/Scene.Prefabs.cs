@@ -53,10 +53,7 @@ static partial class Scene
         {
             face.transform.localScale = new Vector3(-1, 1, 1);
         }
-        GameObject text = Make(face, "Text");
-        Txt(text, "");
-        text.AddComponent<Outline>();
-        text.AddComponent<Outline>();
+        OutlinedText(face, "");
         Anim(Make(face, "Img_Disable", 0, 0, false));
         Img(Make(face, "Img_Cross", 0, 0, false), "LettersImages/cross");
         Make(root, "font_effect", 0, 0, false);
@@ -79,10 +76,7 @@ static partial class Scene
         layout.preferredHeight = 110;
         GameObject face = Make(root, "GameObject");
         Img(face, "LettersImages/Pink");
-        GameObject text = Make(face, "Text");
-        Txt(text, "");
-        text.AddComponent<Outline>();
-        text.AddComponent<Outline>();
+        OutlinedText(face, "");
         Make(root, "font_trail", 0, 0, false);
         Make(root, "font_tap", 0, 0, false);
         return Register("#" + name, root);
@@ -95,10 +89,7 @@ static partial class Scene
         Anim(root).AttachBehaviour("HintToTapGift", ScriptableObject.CreateInstance<GiftInstructionState>());
         GameObject shape = Make(root, "shape");
         Img(shape, "LettersImages/Pink");
-        GameObject text = Make(shape, "Text");
-        Txt(text, "b");
-        text.AddComponent<Outline>();
-        text.AddComponent<Outline>();
+        OutlinedText(shape, "b");
         Img(Make(root, "butterfly", 60, -60), "Gameplay/hand");
         return Register("#HandClickHelp", root);
     }
@@ -269,5 +260,14 @@ static partial class Scene
         GameObject root = Prefab(name);
         root.AddComponent<ParticleSystem>();
         return root;
+    }
+
+    // A letter's label: a Text under PARENT named "Text", with the two Outlines the scripts recolour.
+    static void OutlinedText(GameObject parent, string letter)
+    {
+        GameObject text = Make(parent, "Text");
+        Txt(text, letter);
+        text.AddComponent<Outline>();
+        text.AddComponent<Outline>();
     }
 }
