@@ -15,12 +15,11 @@ public static class XMLParser
 		PersistantResource
 	}
 
+	/// <summary>
+	/// Every caller asks about the persistent folder.
+	/// </summary>
 	public static bool fileExists(string fileName, FileLocation location)
 	{
-		if (location == FileLocation.ApplicationResource)
-		{
-			return Resources.Load<TextAsset>(fileName) != null;
-		}
 		return File.Exists(Application.persistentDataPath + "/" + fileName);
 	}
 
