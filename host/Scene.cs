@@ -1,6 +1,7 @@
 // The scenes the game's build would hold: scene 0 (the loader) and scene 1 (the game), built from code with blank art,
-// as ref/scene.md lists them. Scene 1's roots are built inactive and switched on at the end, so every Awake sees a
-// finished scene. Coordinates are canvas units of a 1280x800 design, origin at the centre of the screen.
+// as ref/scene.md lists them. The engine wakes scene 1 only once the builder returns (every Awake, then every OnEnable,
+// roots in the order they are made), so every Awake sees a finished scene. Coordinates are canvas units of a 1280x800
+// design, origin at the centre of the screen.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -11,8 +12,7 @@ static partial class Scene
 {
     const float DesignHeight = 800f;
 
-    // Scene 1's roots in the order they are switched on, and a holder that keeps prefabs out of play while built.
-    static List<GameObject> roots;
+    // A holder that keeps prefabs out of play while built.
     static GameObject holder;
 
     public static void Build(int index)
@@ -30,7 +30,6 @@ static partial class Scene
 
     static void BuildGame()
     {
-        roots = new List<GameObject>();
         holder = new GameObject("Prefabs");
         holder.SetActive(false);
         BuildPrefabs();
@@ -56,22 +55,15 @@ static partial class Scene
         Clips(lion);
         gameController.AddComponent<GameController>().SoundBG = controller;
 
-        foreach (GameObject root in roots)
-        {
-            root.SetActive(true);
-        }
         UnityEngine.Object.Destroy(holder);
         // The menu lion's skeleton starts on its idle pose, as its inspector would set it.
         menuLion.AnimationName = "Standing_Left_Pose_Idle";
     }
 
-    // A root object, inactive until the scene is complete.
+    // A root object of the scene.
     static GameObject Root(string name, bool ui)
     {
-        GameObject go = ui ? new GameObject(name, typeof(RectTransform)) : new GameObject(name);
-        go.SetActive(false);
-        roots.Add(go);
-        return go;
+        return ui ? new GameObject(name, typeof(RectTransform)) : new GameObject(name);
     }
 
     // A UI object (RectTransform) under parent at local (x, y).
