@@ -140,9 +140,9 @@ public partial class Gameplay : MonoBehaviour
             learning_abcd[j].name = img_temp_string[tempint].ToString();
             Img_temp_color = CharacterImages.Instance.GetImageData(img_temp_string[tempint].ToString());
             // A letter whose colour is not among the unused names gets a random unused colour
-            // instead, so neighbouring tiles differ; with more than four letters the list can run
-            // empty and colorname[0] throws.
-            if (!colorname.Contains(Img_temp_color))
+            // instead, so neighbouring tiles differ; once all four are used, from the fifth letter
+            // on, a letter keeps its own colour.
+            if (!colorname.Contains(Img_temp_color) && colorname.Count > 0)
             {
                 var DO = DolphinAnimation.instance;
                 DO.ShuffleGenericList<string>(colorname);
@@ -293,7 +293,7 @@ public partial class Gameplay : MonoBehaviour
             learning_abcd[j].transform.GetChild(0).GetChild(0).GetComponent<Text>().text = img_temp_string[tempint].ToString();
             learning_abcd[j].name = img_temp_string[tempint].ToString();
             Img_temp_color = CharacterImages.Instance.GetImageData(img_temp_string[tempint].ToString());
-            if (!colorname.Contains(Img_temp_color))
+            if (!colorname.Contains(Img_temp_color) && colorname.Count > 0)
             {
                 var DO = DolphinAnimation.instance;
                 DO.ShuffleGenericList<string>(colorname);
@@ -426,22 +426,21 @@ public partial class Gameplay : MonoBehaviour
         butterfly = (GameObject)Instantiate(Resources.Load("Particles/UIParticles/prefabs/butterfly_parent"));
         butterfly.name = "butterfly";
         BarFilling.instance.ShowBar();
-        // Clearing first matters because Dictionary.Add throws on a duplicate key; the same
-        // dictionary is refilled per word.
+        // Cleared first so that only this word's letters have sounds; the same dictionary is
+        // refilled per word.
         WordSounds.Clear();
         for (int i = 0; i < img_temp_string.Length; i++)
         {
             string letter = box[i].transform.FindChild("GameObject/Text").GetComponent<Text>().text.ToLower();
             if (Main_menu.MainmenuInstance.PhonicSound)
             {
-                // Add throws when a word repeats a letter, such as the second P in "APPLE", which
-                // ends this coroutine before the panels animate.
-                WordSounds.Add(letter.ToLower(), Resources.Load<AudioClip>("Sound/ABC Spell/WordSound/ABCD/" + letter + letter + (letter)));
+                // A repeated letter, such as the second P in "APPLE", sets its entry again.
+                WordSounds[letter.ToLower()] = Resources.Load<AudioClip>("Sound/ABC Spell/WordSound/ABCD/" + letter + letter + (letter));
 
             }
             else
             {
-                WordSounds.Add(letter.ToLower(), Resources.Load<AudioClip>("Sound/ABC Spell/WordSound/ABCD/" + letter.ToUpper()));
+                WordSounds[letter.ToLower()] = Resources.Load<AudioClip>("Sound/ABC Spell/WordSound/ABCD/" + letter.ToUpper());
             }
         }
         // The word's clip is looked up by the upper-case word, so resource names must be upper

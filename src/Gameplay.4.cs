@@ -385,8 +385,11 @@ public partial class Gameplay : MonoBehaviour
 								}
 							}
 							// lettercount advances only on a correct placement, so in forced order
-							// the next drop targets the following box.
+							// the next drop targets the following box; in FillTheBlank, the next blank.
 							lettercount += 1;
+							while (FillTheBlank.activeSelf && lettercount < img_temp_string.Length && box [lettercount].transform.FindChild ("GameObject/Text").gameObject.activeSelf) {
+								lettercount += 1;
+							}
 
 						} else {
 							if (temporary_letter [object_check] != null) {

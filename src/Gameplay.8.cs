@@ -84,6 +84,7 @@ public partial class Gameplay : MonoBehaviour
 			img_temp.transform.SetParent (LetterBox.transform.parent.FindChild ("CharacterImage"), false);
 			img_temp.GetComponent<Image> ().sprite = Resources.Load<Sprite> ("images/" + img_temp_string.ToLower ());
 			img_temp.GetComponent<Image> ().SetNativeSize ();
+			canvas.GetComponent<Learning_Random_Number> ().Start_Randomnumber ();
 			// Tile shape depends on position. Index 0 always gets FirstLetter. The last index gets
 			// LastOddLetter when it is even, which is an odd 1-based position, and LastEvenLetter
 			// otherwise. Middle tiles alternate between EvenLetter and OddLetter. For example, a
@@ -130,7 +131,7 @@ public partial class Gameplay : MonoBehaviour
 				// one of the remaining colours is picked at random. Removing the chosen colour
 				// keeps neighbouring panel tiles from sharing one of the four colours.
 				Img_temp_color = CharacterImages.Instance.GetImageData (img_temp_string [random_number].ToString ());
-				if (!learning_randomcolor.Contains (Img_temp_color)) {
+				if (!learning_randomcolor.Contains (Img_temp_color) && learning_randomcolor.Count > 0) {
 					DolphinAnimation.instance.ShuffleGenericList (learning_randomcolor);
 					Img_temp_color = learning_randomcolor [0];
 				}
@@ -241,7 +242,7 @@ public partial class Gameplay : MonoBehaviour
 				learning_abcd [i].transform.GetChild (0).GetChild (0).GetComponent<Text> ().text = img_temp_string [random_number].ToString ();
 				learning_abcd [i].name = img_temp_string [random_number].ToString ();
 				Img_temp_color = CharacterImages.Instance.GetImageData (img_temp_string [random_number].ToString ());
-				if (!learning_randomcolor.Contains (Img_temp_color)) {
+				if (!learning_randomcolor.Contains (Img_temp_color) && learning_randomcolor.Count > 0) {
 					DolphinAnimation.instance.ShuffleGenericList (learning_randomcolor);
 					Img_temp_color = learning_randomcolor [0];
 				}
@@ -343,7 +344,7 @@ public partial class Gameplay : MonoBehaviour
 				learning_abcd [i].transform.GetChild (0).GetChild (0).GetComponent<Text> ().text = img_temp_string [random_number].ToString ();
 				learning_abcd [i].name = img_temp_string [random_number].ToString ();
 				Img_temp_color = CharacterImages.Instance.GetImageData (img_temp_string [random_number].ToString ());
-				if (!learning_randomcolor.Contains (Img_temp_color)) {
+				if (!learning_randomcolor.Contains (Img_temp_color) && learning_randomcolor.Count > 0) {
 					DolphinAnimation.instance.ShuffleGenericList (learning_randomcolor);
 					Img_temp_color = learning_randomcolor [0];
 				}

@@ -571,9 +571,9 @@ public partial class Gameplay : MonoBehaviour
             Img_temp_color = CharacterImages.Instance.GetImageData(img_temp_string[j].ToString());
 
             // When a letter's own colour is missing or already used, a random colour from those
-            // left is taken instead. Each chosen colour is then removed, so this only has colours
-            // while a word has at most four letters whose own colour is not kept.
-            if (!color.Contains(Img_temp_color))
+            // left is taken instead. Each chosen colour is then removed; once all four are used, a
+            // letter keeps its own colour.
+            if (!color.Contains(Img_temp_color) && color.Count > 0)
             {
                 DolphinAnimation.instance.ShuffleGenericList<string>(color);
                 Img_temp_color = color[0];

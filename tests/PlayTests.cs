@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Xml.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -76,6 +77,41 @@ public class PlayTests : GameTest
         output += Run("wait 23", "slide Gameplay/Btn_Close/SliserClose 1", "wait 2");
         Assert.True(Find("MainScreen").activeSelf, output);
         Assert.False(Find("Gameplay").activeSelf);
+    }
+
+    // Words longer than the four tile colours, each with a letter twice (the first holds the b and h of the Tracing and
+    // Fill the Blank hints); in Tracing the second word is longer than the first.
+    [Theory]
+    [InlineData("Tracing", "Btn_Montessori")]
+    [InlineData("Learning", "Btn_Learning")]
+    [InlineData("FillTheBlank", "Btn_FillTheBlank")]
+    public void LongWordsWithARepeatedLetterAreLaidOutWholeAndSpelled(string mode, string boat)
+    {
+        Start();
+        XDocument words = mode == "Tracing" ? xdocument_handling.instance.ImgData_tracing
+            : mode == "Learning" ? xdocument_handling.instance.ImgData_learning : xdocument_handling.instance.ImgData_filltheblank;
+        words.Descendants("ImgData").ElementAt(0).SetAttributeValue("name", "hobby");
+        words.Descendants("ImgData").ElementAt(1).SetAttributeValue("name", "elephant");
+        Run("wait 3", "tap MainScreen/Boat/" + boat + "/Boggi", "wait 5");
+        Assert.Equal("bbhoy", Tiles(mode));
+
+        Spell(mode);
+        for (int i = 0; i < 5; i++)
+        {
+            Assert.DoesNotContain("Disable", Find(Box(mode, i) + "/GameObject").GetComponent<Image>().sprite.name);
+        }
+        if (mode == "Tracing")
+        {
+            Run("wait 23", "tap Gameplay/Btn_Next", "wait 8", "tap Gameplay/Btn_Next", "wait 8");
+            Assert.Equal("aeehlnpt", Tiles(mode));
+        }
+    }
+
+    // The letters on the mode's tiles, sorted.
+    static string Tiles(string mode)
+    {
+        Transform panel = Find("Gameplay/" + mode + "/LettersPanel/Panel").transform;
+        return string.Concat(panel.Cast<Transform>().Select(t => t.FindChild("GameObject/Text").GetComponent<Text>().text).OrderBy(c => c));
     }
 
     static string Box(string mode, int index)
