@@ -277,8 +277,9 @@ public partial class Gameplay : MonoBehaviour
 			}
 			// A letter counts as placed only when it is released on the resolved target box.
 			if (i != -1 && ClickedObject.name == box [i].name) {
-				MouseUp_time = Time.time;
+				// The time since the previous drop on a box; slow drops earn the praise below.
 				diff_time = Time.time - MouseUp_time;
+				MouseUp_time = Time.time;
 				if (diff_time <= 1f) {
 					COUNT = 4;
 				}

@@ -78,9 +78,9 @@ public abstract class GameTest : IDisposable
     /// <summary>
     /// Spells the current word of a mode ("Tracing", "Learning" or "FillTheBlank") the way a child would: for each box
     /// still to fill (its sprite still a "Disable" one), in order, drags the free tile with that box's letter onto it and
-    /// waits half a second. Returns the console output.
+    /// waits half a second, or as long as asked. Returns the console output.
     /// </summary>
-    protected string Spell(string mode)
+    protected string Spell(string mode, float pause = 0.5f)
     {
         string board = "Gameplay/" + mode;
         string output = "";
@@ -96,7 +96,7 @@ public abstract class GameTest : IDisposable
             {
                 if (tile.GetComponent<BoxCollider>().enabled && tile.FindChild("GameObject/Text").GetComponent<Text>().text == letter)
                 {
-                    output += Run("drag " + board + "/LettersPanel/Panel/" + tile.name + " " + board + "/LetterBackGround/LetterBox/" + box.name, "wait 0.5");
+                    output += Run("drag " + board + "/LettersPanel/Panel/" + tile.name + " " + board + "/LetterBackGround/LetterBox/" + box.name, "wait " + pause);
                     break;
                 }
             }

@@ -45,14 +45,15 @@ public class PlayTests : GameTest
         string word = Letter("Learning", 0) + Letter("Learning", 1) + Letter("Learning", 2);
         Assert.NotEqual("cat", word);
 
-        Spell("Learning");
-        Run("wait 8");
+        // Unhurried drops praise each letter, and the word's last one earns the word-complete cheer.
+        string output = Spell("Learning", 2) + Run("wait 8");
+        Assert.Contains("[sound] LionSound: taskComplete_postive", output);
         Assert.NotNull(Find("Gameplay/FrogSpine"));
         Run("wait 17");
         Assert.Null(Find("Gameplay/FrogSpine"));
         Assert.Equal(-300f, Find("Gameplay/Btn_Next").transform.localPosition.y);
 
-        string output = Run("tap Gameplay/ReloadButton", "wait 5");
+        output = Run("tap Gameplay/ReloadButton", "wait 5");
         int[] replay = word.Select(c => output.IndexOf("[sound] Gameplay: " + c + c + c)).ToArray();
         Assert.True(replay[0] >= 0 && replay[0] < replay[1] && replay[1] < replay[2], output);
         Assert.True(output.IndexOf("[sound] Gameplay: " + word.ToUpper()) > replay[2], output);
