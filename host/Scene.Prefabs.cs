@@ -233,7 +233,7 @@ static partial class Scene
         GameObject balloon = Effect("balloon");
         GameObject pop = Make(balloon, "balloon_pop");
         ParticleSystem popSystem = pop.AddComponent<ParticleSystem>();
-        popSystem.time = 0.8f;
+        popSystem.startDelay = 0.8f;
         ParticleSystem.SubEmittersModule subEmitters = balloon.GetComponent<ParticleSystem>().subEmitters;
         subEmitters.death1 = popSystem;
         balloon.AddComponent<AudioSource>();

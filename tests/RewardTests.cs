@@ -55,7 +55,10 @@ public class RewardTests : GameTest
     public void TheFourthWordsGiftBoxOpensToAToyThatIsKeptAndShownInTheAlbum()
     {
         PlayToTheGiftBox();
-        Run("touch Gameplay/Background/WaterParent/GiftBox", "wait 2");
+        string output = Run("touch Gameplay/Background/WaterParent/GiftBox", "wait 2");
+
+        // The balloons pop once per delay of their pop effect, not every frame.
+        Assert.InRange(output.Split('\n').Count(line => line.StartsWith("[sound] balloon")), 1, 3);
 
         string toy = Saved("StickerCollection.xml").Root.Element("Gift").Elements("GiftCollection").Single().Attribute("id").Value;
         Assert.Equal(toy, Find("Gameplay/Background/WaterParent/toy").GetComponent<Image>().sprite.name);

@@ -41,8 +41,8 @@ namespace UnityEngine
 
         public bool isPlaying { get { return m_Playing; } }
 
-        /// <summary>Playback position in seconds: a plain value.</summary>
-        public float time { get; set; }
+        /// <summary>Seconds before emission starts: a plain value.</summary>
+        public float startDelay { get; set; }
 
         public void Play() { m_Playing = true; }
 
