@@ -829,7 +829,7 @@ public class SettingMenu : MonoBehaviour {
     {
         yield return new WaitForSeconds(0.35f);
         SettingButtonHandle(true);
-        // The gift helper is not shown again here; only the panel's own controls are restored.
+        SettingContainer.transform.parent.FindChild("KidsGame").gameObject.SetActive(true);
         visiblemode.SetActive(false);
         visiblemode.transform.parent.FindChild("Btn_Rateus").gameObject.SetActive(true);
         visiblemode.transform.parent.FindChild("SettingScrollview").gameObject.SetActive(true);

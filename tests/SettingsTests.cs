@@ -85,6 +85,11 @@ public class SettingsTests : GameTest
         Assert.False(Main_menu.MainmenuInstance.PhonicSound);
         Assert.True(Find(List + "PhonicSound/Letter").activeSelf);
 
+        // The play-mode screen's back button gives the panel back: its buttons and the gift helper.
+        Run("tap " + List + "VisibleMode/Button", "wait 0.5", "tap " + Menu + "SettingContainer/VisibleMode/Btn_Back", "wait 0.5");
+        Assert.True(Find(Menu + "KidsGame").activeSelf);
+        Assert.True(Find(List + "VisibleMode/Button").GetComponent<Button>().enabled);
+
         Run("tap " + List + "BackgroundMusic/Button", "wait 0.5");
         Assert.Equal("true", Setting(Saved("SettingMenu.xml"), "Setting", "BackgroundSound"));
         Assert.True(Find("").GetComponent<AudioSource>().enabled);
