@@ -61,4 +61,9 @@ public class GameController : MonoBehaviour
         }
         _canInput = true;
     }
+    // A pending re-enable ends with this object, so input is given back here.
+    void OnDestroy()
+    {
+        _canInput = true;
+    }
 }

@@ -179,8 +179,9 @@ public class LionAnimationGameplay : MonoBehaviour {
 
         }
         LionTransactionCounter++;
-        // Returns the step that just played, not the next one.
-        return LionTransactionCounter - 1;
+        // Returns the step that just played, not the next one; after the surfboard the counter is
+        // back at 0, and the step was 2.
+        return (LionTransactionCounter + 2) % 3;
     }
     void DlophinSound()
     {

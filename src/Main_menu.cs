@@ -279,10 +279,10 @@ public partial class Main_menu : MonoBehaviour
         eventsystem.transform.GetComponent<UnityEngine.EventSystems.EventSystem>().enabled = false;
         if (Gameplay_lionSound.instance != null)
         { Gameplay_lionSound.instance.LeavesCloseRight();}
-        // The menu waits 1s between the right and left leaf closes before swapping screens. On
-        // this line the instance is used without the null check made above.
+        // The menu waits 1s between the right and left leaf closes before swapping screens.
         yield return new WaitForSeconds(1f);
-        Gameplay_lionSound.instance.LeavesCloseLeft();
+        if (Gameplay_lionSound.instance != null)
+        { Gameplay_lionSound.instance.LeavesCloseLeft();}
         MainScreen.SetActive(false);
         transform.parent.FindChild("Gameplay").gameObject.SetActive(true);
         // Once this object is deactivated, the coroutine ends at its next yield. There is none

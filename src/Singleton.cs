@@ -30,7 +30,7 @@ public class Singleton<T> : MonoBehaviour where T : Component {
 		// If another instance already exist, then destroy this gameobject
 		if (instance == null) {
 			instance = this as T;
-		}else{
+		}else if (instance != this){
 			Destroy(gameObject);
 		}
 	}

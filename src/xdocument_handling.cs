@@ -258,18 +258,18 @@ public class xdocument_handling : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// bool.ToString() writes "True" or "False", and GetBackgroundMusicValue compares against
+	/// Written in lower case, as "true" or "false", since GetBackgroundMusicValue compares against
 	/// lowercase "true".
 	/// </summary>
 	public void SetMusicValueToXML(bool value)
 	{
-        Xdoc_SettingMenu.Root.Element("Setting").Element("BackgroundSound").Attribute("value").Value =  value.ToString();
+        Xdoc_SettingMenu.Root.Element("Setting").Element("BackgroundSound").Attribute("value").Value =  value.ToString().ToLower();
         XMLParser.SaveXML(Xdoc_SettingMenu,"SettingMenu.xml", true);
 	}
 
 	public void SetSoundValueToXML(bool value)
 	{
-        Xdoc_SettingMenu.Root.Element("Setting").Element("LetterSound").Attribute("value").Value = value.ToString();
+        Xdoc_SettingMenu.Root.Element("Setting").Element("LetterSound").Attribute("value").Value = value.ToString().ToLower();
 		XMLParser.SaveXML(Xdoc_SettingMenu,"SettingMenu.xml", true);
 	}
 
