@@ -369,10 +369,9 @@ public partial class Gameplay : MonoBehaviour
                                 "y", 1,
                                 "time", .3f,
                                 "islocal", true));
-            // For index 2 the Animator turns back on before the final 0.31 s wait, while the else
-            // branch turns it on after that wait.
-            crossimage.transform.parent.parent.GetComponent<Animator>().enabled = true;
+            // As in the else branch, the Animator turns back on once the shrink has finished.
             yield return new WaitForSeconds(.31f);
+            crossimage.transform.parent.parent.GetComponent<Animator>().enabled = true;
         }
         else
         {

@@ -368,7 +368,7 @@ public partial class Gameplay : MonoBehaviour
                 // Unplaced boxes are found by the red channel of their text colour rounded to two
                 // places; 140/255 rounds to 0.55, the colour Tracing_Start gives unplaced hint
                 // text. Changing that colour means changing this string too.
-                if (Math.Round(box[i_img_num2].transform.FindChild("GameObject/Text").GetComponent<Text>().color.r, 2).ToString() == "0.55")
+                if (Math.Round(box[i_img_num2].transform.FindChild("GameObject/Text").GetComponent<Text>().color.r, 2).ToString(System.Globalization.CultureInfo.InvariantCulture) == "0.55")
                 {
                     box[i_img_num2].transform.FindChild("GameObject/Img_Disable").gameObject.SetActive(true);
                     box[i_img_num2].transform.FindChild("GameObject/Img_Disable").GetComponent<Animator>().SetTrigger("ImageChange");
@@ -423,7 +423,7 @@ public partial class Gameplay : MonoBehaviour
             {
                 // Same colour test as the learning hint: a red channel of 0.55, which is 140 out
                 // of 255, marks a box whose letter has not been placed yet.
-                if (Math.Round(box[i_img_num2].transform.FindChild("GameObject/Text").GetComponent<Text>().color.r, 2).ToString() == "0.55")
+                if (Math.Round(box[i_img_num2].transform.FindChild("GameObject/Text").GetComponent<Text>().color.r, 2).ToString(System.Globalization.CultureInfo.InvariantCulture) == "0.55")
                 {
                     box[i_img_num2].transform.FindChild("GameObject/Img_Disable").gameObject.SetActive(true);
                     box[i_img_num2].transform.FindChild("GameObject/Img_Disable").GetComponent<Animator>().SetTrigger("ImageChange");

@@ -398,6 +398,11 @@ public partial class Main_menu : MonoBehaviour
         obj.SetActive(false);
         obj.transform.parent.FindChild("Stickers").gameObject.SetActive(true);
         MainScreen.transform.FindChild("StickerCollection/BackGround/Header/Stickers/Selected").GetComponent<Animator>().SetTrigger("Click");
+        // Page dots left from the toy tab are hidden first, as the toy tab does for stickers.
+        foreach (Transform child in this.transform.parent.FindChild("MainScreen/StickerCollection/BackGround/Bottom").transform)
+        {
+            child.gameObject.SetActive(false);
+        }
         // Each CollectedStickers element's id attribute names a sprite under Resources/Stickers.
         // With no ids, the grid stays empty and paging is left as it was.
         var sticker_id = xdocument_handling.instance.Xdoc_StickerCollection.Element("Resources").Element("Sticker").Elements("CollectedStickers").Attributes("id").ToArray();
