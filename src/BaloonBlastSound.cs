@@ -16,9 +16,7 @@ public class BaloonBlastSound : MonoBehaviour
 
 	IEnumerator BaloonSound () 
 	{
-		float time;
-		time = transform.GetComponent<ParticleSystem> ().subEmitters.death1.startDelay;
-		yield return new WaitForSeconds (time);
+		yield return new WaitForSeconds (transform.GetComponent<ParticleSystem> ().subEmitters.death1.startDelay);
 		transform.GetComponent<AudioSource> ().PlayOneShot (clip);
 		// The coroutine restarts itself, so the sound repeats until the object is disabled, which
 		// stops its coroutines.
