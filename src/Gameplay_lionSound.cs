@@ -234,8 +234,7 @@ public class Gameplay_lionSound : MonoBehaviour {
 		{
 			// This plays on the gameplay object's source, not this one, so Stop calls here do not
 			// cut it.
-			AudioSource audio_whistle = gameplay.GetComponent<AudioSource>();
-			audio_whistle.PlayOneShot(complete_letter_music);
+			gameplay.GetComponent<AudioSource>().PlayOneShot(complete_letter_music);
 		}
 	}
 
