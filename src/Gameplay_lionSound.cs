@@ -95,10 +95,10 @@ public class Gameplay_lionSound : MonoBehaviour {
 	{
 		if(IsSoundTrue)
 		{   
-			AudioSource audio_whistle = GetComponent<AudioSource>();
-			audio_whistle.loop = true;
-			audio_whistle.clip = Firework_6;
-			audio_whistle.Play();
+			AudioSource audioSource = GetComponent<AudioSource>();
+			audioSource.loop = true;
+			audioSource.clip = Firework_6;
+			audioSource.Play();
 		}
 	}
 
@@ -301,10 +301,10 @@ public class Gameplay_lionSound : MonoBehaviour {
 		// Background tracks follow the music setting, not the sound-effects setting.
 		if(IsBackGround_Sound)
 		{
-			AudioSource audio_whistle = gameplay.GetComponent<AudioSource>();
-			audio_whistle.clip = GudJob;
-			audio_whistle.loop = true;
-			audio_whistle.Play();
+			AudioSource audioSource = gameplay.GetComponent<AudioSource>();
+			audioSource.clip = GudJob;
+			audioSource.loop = true;
+			audioSource.Play();
 		}
 	}
 
@@ -342,10 +342,10 @@ public class Gameplay_lionSound : MonoBehaviour {
 	{
 		if(IsBackGround_Sound)
 		{
-			AudioSource audio_whistle = gameplay.GetComponent<AudioSource>();
-			audio_whistle.clip = CollectSticker;
-			audio_whistle.loop = true;
-			audio_whistle.Play();
+			AudioSource audioSource = gameplay.GetComponent<AudioSource>();
+			audioSource.clip = CollectSticker;
+			audioSource.loop = true;
+			audioSource.Play();
 		}
 	}
 
