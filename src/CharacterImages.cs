@@ -27,8 +27,7 @@ public class CharacterImages : MonoBehaviour
     {
         foreach (CharacterData data in _CharacterImageData.characterdata)
         {
-            List<char> charArr = data.CharacterName.ToArray().ToList();
-            foreach (char letter in charArr)
+            foreach (char letter in data.CharacterName.ToArray().ToList())
             {
                 // Every character except a comma becomes its own entry, so "A,B" yields A and B.
                 if (letter != ',')
