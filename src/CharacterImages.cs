@@ -27,7 +27,7 @@ public class CharacterImages : MonoBehaviour
     {
         foreach (CharacterData data in _CharacterImageData.characterdata)
         {
-            foreach (char letter in data.CharacterName.ToArray().ToList())
+            foreach (char letter in data.CharacterName)
             {
                 // Every character except a comma becomes its own entry, so "A,B" yields A and B.
                 if (letter != ',')

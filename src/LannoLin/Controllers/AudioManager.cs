@@ -25,8 +25,8 @@ namespace LannoLin.Controllers
 		/// </summary>
 		public static void initAudioStatus()
 		{
-			SetSoundStatus (PlayerPrefs.GetInt ("isSoundEnabled", 1) == 1 ? true : false);
-			SetMusicStatus (PlayerPrefs.GetInt ("isMusicEnabled", 1)  == 1 ? true : false);
+			SetSoundStatus (PlayerPrefs.GetInt ("isSoundEnabled", 1) == 1);
+			SetMusicStatus (PlayerPrefs.GetInt ("isMusicEnabled", 1)  == 1);
 		}
 
 		public static void ToggleSoundStatus()
