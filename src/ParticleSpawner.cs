@@ -4,12 +4,12 @@ using PathologicalGames;
 public class ParticleSpawner : MonoBehaviour
 {
 	public static SpawnPool ParticlePool;
-	public static Transform PartiplePoolRoot;
+	public static Transform ParticlePoolRoot;
 
 	void Awake()
 	{
 		// Set in Awake so other scripts can reach the root before any Start runs.
-		PartiplePoolRoot = transform;
+		ParticlePoolRoot = transform;
 	}
 	
 	// Use this for initialization
