@@ -461,7 +461,7 @@ public partial class Main_menu : MonoBehaviour
     /// This lights the page dot whose boundary range contains the scrollbar value and greys out the
     /// rest. It relies on valueList and pageCount set by the last tab that was opened.
     /// </summary>
-    public void OnValueChanged(Scrollbar value)
+    public void OnValueChanged(Scrollbar scrollbar)
     {
         for (int i = 1; i <= pageCount; i++)
         {
@@ -469,7 +469,7 @@ public partial class Main_menu : MonoBehaviour
             // Each page owns the range between two neighbouring boundaries. A value that sits
             // exactly on a shared boundary matches both ranges, so both page dots light up; with 2
             // pages that happens at 0.5.
-            if (value.value >= valueList[i - 1] && value.value <= valueList[i])
+            if (scrollbar.value >= valueList[i - 1] && scrollbar.value <= valueList[i])
             {
                 transform.parent.FindChild("MainScreen/StickerCollection/BackGround/Bottom/page" + i + "").GetComponent<Image>().sprite = Resources.Load<Sprite>("Stickers/paging-enable");
             }
