@@ -378,7 +378,7 @@ public partial class Main_menu : MonoBehaviour
         yield return new WaitForSeconds(0.1f);
     }
    
-    public void onStcikerClick(GameObject obj)
+    public void onStcikerClick(GameObject currentHeader)
     {
         soundplay.instance.onClickSound();
         Transform temp = this.transform.parent.FindChild("MainScreen/StickerCollection/BackGround/ScrollObject/GameObject/StcikerParent");
@@ -395,8 +395,8 @@ public partial class Main_menu : MonoBehaviour
         {
             Destroy(child.gameObject);
         }
-        obj.SetActive(false);
-        obj.transform.parent.FindChild("Stickers").gameObject.SetActive(true);
+        currentHeader.SetActive(false);
+        currentHeader.transform.parent.FindChild("Stickers").gameObject.SetActive(true);
         MainScreen.transform.FindChild("StickerCollection/BackGround/Header/Stickers/Selected").GetComponent<Animator>().SetTrigger("Click");
         // Page dots left from the toy tab are hidden first, as the toy tab does for stickers.
         foreach (Transform child in this.transform.parent.FindChild("MainScreen/StickerCollection/BackGround/Bottom").transform)
@@ -479,7 +479,7 @@ public partial class Main_menu : MonoBehaviour
             }
         }
     }
-    public void onToys(GameObject obj)
+    public void onToys(GameObject currentHeader)
     {
         soundplay.instance.onClickSound();
         Transform temp = this.transform.parent.FindChild("MainScreen/StickerCollection/BackGround/ScrollObject/GameObject/StcikerParent");
@@ -492,8 +492,8 @@ public partial class Main_menu : MonoBehaviour
         {
             Destroy(child.gameObject);
         }
-        obj.SetActive(false);
-        obj.transform.parent.FindChild("Toy").gameObject.SetActive(true);
+        currentHeader.SetActive(false);
+        currentHeader.transform.parent.FindChild("Toy").gameObject.SetActive(true);
         MainScreen.transform.FindChild("StickerCollection/BackGround/Header/Toy/Selected").GetComponent<Animator>().SetTrigger("Click");
         // Page dots left from the sticker tab are hidden first. Otherwise a short toy list would
         // still show extra sticker pages.
