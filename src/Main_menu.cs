@@ -381,13 +381,13 @@ public partial class Main_menu : MonoBehaviour
     public void onStcikerClick(GameObject currentHeader)
     {
         soundplay.instance.onClickSound();
-        Transform temp = this.transform.parent.FindChild("MainScreen/StickerCollection/BackGround/ScrollObject/GameObject/StcikerParent");
-        temp.localPosition = new Vector3(0f, temp.localPosition.y, temp.localPosition.z);
-        GameObject Gift_temp = this.transform.parent.FindChild("MainScreen/StickerCollection/BackGround/ScrollObject/GameObject/StcikerParent").gameObject;
+        Transform scrollContent = this.transform.parent.FindChild("MainScreen/StickerCollection/BackGround/ScrollObject/GameObject/StcikerParent");
+        scrollContent.localPosition = new Vector3(0f, scrollContent.localPosition.y, scrollContent.localPosition.z);
+        GameObject grid = this.transform.parent.FindChild("MainScreen/StickerCollection/BackGround/ScrollObject/GameObject/StcikerParent").gameObject;
         // Stickers use 100px cells, while the toy tab switches the shared grid to 125px. Because
         // both tabs share the grid, each tab must set its own size.
-        Gift_temp.transform.GetComponent<GridLayoutGroup>().cellSize = new Vector2(100f, 100f);
-        Gift_temp.transform.GetComponent<GridLayoutGroup>().spacing = new Vector2(20f, 15f);
+        grid.transform.GetComponent<GridLayoutGroup>().cellSize = new Vector2(100f, 100f);
+        grid.transform.GetComponent<GridLayoutGroup>().spacing = new Vector2(20f, 15f);
         GameObject parent = this.transform.parent.FindChild("MainScreen/StickerCollection/BackGround/ScrollObject/GameObject/StcikerParent").gameObject;
         // Destroy takes effect at the end of the frame, so the old children are still counted
         // during this frame.
@@ -482,11 +482,11 @@ public partial class Main_menu : MonoBehaviour
     public void onToys(GameObject currentHeader)
     {
         soundplay.instance.onClickSound();
-        Transform temp = this.transform.parent.FindChild("MainScreen/StickerCollection/BackGround/ScrollObject/GameObject/StcikerParent");
-        temp.localPosition = new Vector3(0f, temp.localPosition.y, temp.localPosition.z);
-        GameObject Gift_temp = this.transform.parent.FindChild("MainScreen/StickerCollection/BackGround/ScrollObject/GameObject/StcikerParent").gameObject;
-        Gift_temp.transform.GetComponent<GridLayoutGroup>().cellSize = new Vector2(125f, 125f);
-        Gift_temp.transform.GetComponent<GridLayoutGroup>().spacing = new Vector2(20f, 0f);
+        Transform scrollContent = this.transform.parent.FindChild("MainScreen/StickerCollection/BackGround/ScrollObject/GameObject/StcikerParent");
+        scrollContent.localPosition = new Vector3(0f, scrollContent.localPosition.y, scrollContent.localPosition.z);
+        GameObject grid = this.transform.parent.FindChild("MainScreen/StickerCollection/BackGround/ScrollObject/GameObject/StcikerParent").gameObject;
+        grid.transform.GetComponent<GridLayoutGroup>().cellSize = new Vector2(125f, 125f);
+        grid.transform.GetComponent<GridLayoutGroup>().spacing = new Vector2(20f, 0f);
         GameObject parent = this.transform.parent.FindChild("MainScreen/StickerCollection/BackGround/ScrollObject/GameObject/StcikerParent").gameObject;
         foreach (Transform child in parent.transform)
         {
@@ -574,17 +574,17 @@ public partial class Main_menu : MonoBehaviour
             // The header object passed in is the one that gets hidden. Passing Toy hides it and
             // shows the Stickers sibling.
             onStcikerClick(this.transform.parent.FindChild("MainScreen/StickerCollection/BackGround/Header/Toy").gameObject);
-            GameObject Gift_temp = this.transform.parent.FindChild("MainScreen/StickerCollection/BackGround/ScrollObject/GameObject/StcikerParent").gameObject;
-            Gift_temp.transform.GetComponent<GridLayoutGroup>().cellSize = new Vector2(100f, 100f);
-            Gift_temp.transform.GetComponent<GridLayoutGroup>().spacing = new Vector2(20f, 15f);
+            GameObject grid = this.transform.parent.FindChild("MainScreen/StickerCollection/BackGround/ScrollObject/GameObject/StcikerParent").gameObject;
+            grid.transform.GetComponent<GridLayoutGroup>().cellSize = new Vector2(100f, 100f);
+            grid.transform.GetComponent<GridLayoutGroup>().spacing = new Vector2(20f, 15f);
         }
         else
         {
             // Passing Stickers hides it and shows the Toy sibling.
             onToys(this.transform.parent.FindChild("MainScreen/StickerCollection/BackGround/Header/Stickers").gameObject);
-            GameObject Gift_temp = this.transform.parent.FindChild("MainScreen/StickerCollection/BackGround/ScrollObject/GameObject/StcikerParent").gameObject;
-            Gift_temp.transform.GetComponent<GridLayoutGroup>().cellSize = new Vector2(125f, 125f);
-            Gift_temp.transform.GetComponent<GridLayoutGroup>().spacing = new Vector2(20f, 0f);
+            GameObject grid = this.transform.parent.FindChild("MainScreen/StickerCollection/BackGround/ScrollObject/GameObject/StcikerParent").gameObject;
+            grid.transform.GetComponent<GridLayoutGroup>().cellSize = new Vector2(125f, 125f);
+            grid.transform.GetComponent<GridLayoutGroup>().spacing = new Vector2(20f, 0f);
         }
     }
     public void BtnClose()
