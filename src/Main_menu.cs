@@ -196,13 +196,13 @@ public partial class Main_menu : MonoBehaviour
         // Each mode button follows a VisibleMode entry in the saved settings, and the Tracing
         // entry controls Btn_Montessori. Only the exact string "true" shows a button. A missing
         // element or attribute throws here.
-        XElement xele_Setting = xdocument_handling.instance.Xdoc_SettingMenu.Root.Element("Setting").Element("VisibleMode");
-        if (xele_Setting.Element("Tracing").Attribute("value").Value == "true")
+        XElement visibleModes = xdocument_handling.instance.Xdoc_SettingMenu.Root.Element("Setting").Element("VisibleMode");
+        if (visibleModes.Element("Tracing").Attribute("value").Value == "true")
         {
             Boat.transform.FindChild("Btn_Montessori").gameObject.SetActive(true);
         }
         else { Boat.transform.FindChild("Btn_Montessori").gameObject.SetActive(false); }
-        if (xele_Setting.Element("Learning").Attribute("value").Value == "true")
+        if (visibleModes.Element("Learning").Attribute("value").Value == "true")
         {
             Boat.transform.FindChild("Btn_Learning").gameObject.SetActive(true);
         }
@@ -210,7 +210,7 @@ public partial class Main_menu : MonoBehaviour
         {
             Boat.transform.FindChild("Btn_Learning").gameObject.SetActive(false);
         }
-        if (xele_Setting.Element("FillTheBlanks").Attribute("value").Value == "true")
+        if (visibleModes.Element("FillTheBlanks").Attribute("value").Value == "true")
         {
             Boat.transform.FindChild("Btn_FillTheBlank").gameObject.SetActive(true);
         }
