@@ -47,8 +47,8 @@ public partial class Main_menu : MonoBehaviour
     List<float> valueList;
     int pageCount;
     int ReportCount;
-    int Sticker;
-    int Gift;
+    int StickerCount;
+    int GiftCount;
     string TargetString;
     int count;
     public bool SettingMenuOpen;
@@ -559,16 +559,16 @@ public partial class Main_menu : MonoBehaviour
     }
     void StickerGiftCount()
     {
-        Sticker = xdocument_handling.instance.Xdoc_StickerCollection.Element("Resources").Element("Sticker").Elements("CollectedStickers").Count();
-        Gift = xdocument_handling.instance.Xdoc_StickerCollection.Element("Resources").Element("Gift").Elements("GiftCollection").Count();
+        StickerCount = xdocument_handling.instance.Xdoc_StickerCollection.Element("Resources").Element("Sticker").Elements("CollectedStickers").Count();
+        GiftCount = xdocument_handling.instance.Xdoc_StickerCollection.Element("Resources").Element("Gift").Elements("GiftCollection").Count();
     }
     IEnumerator GiftButtonClicked()
     {
         yield return new WaitForSeconds(0.35f);
         this.transform.parent.FindChild("MainScreen/StickerCollection").gameObject.SetActive(true);
-        // Whichever collection holds more items opens first, and a tie opens toys. Sticker and
-        // Gift are the counts set by StickerGiftCount just before this.
-        if (Sticker > Gift)
+        // Whichever collection holds more items opens first, and a tie opens toys. StickerCount and
+        // GiftCount are the counts set by StickerGiftCount just before this.
+        if (StickerCount > GiftCount)
         {
             
             // The header object passed in is the one that gets hidden. Passing Toy hides it and
@@ -592,8 +592,8 @@ public partial class Main_menu : MonoBehaviour
         soundplay.instance.onClickSound();
         MainScreen.transform.FindChild("StickerCollection/BackGround/CloseBtn").GetComponent<Animator>().SetTrigger("Click");
         // The counts are cleared so the next opening compares fresh values from StickerGiftCount.
-        Sticker = 0;
-        Gift = 0;
+        StickerCount = 0;
+        GiftCount = 0;
         StartCoroutine("StickerClose");
     }
     IEnumerator StickerClose()
