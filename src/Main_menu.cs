@@ -442,10 +442,10 @@ public partial class Main_menu : MonoBehaviour
                                  // reset to the left edge.
                                  this.transform.parent.FindChild("MainScreen/StickerCollection/BackGround/Bottom/page1").transform.GetComponent<Image>().sprite = Resources.Load<Sprite>("Stickers/paging-enable");
                                  valueList = new List<float>();
-                                 // This turns the page count into a float. The boundaries below
-                                 // are scrollbar values from 0 to 1, one more than the page count:
+                                 // The boundaries below are scrollbar values from 0 to 1, one more
+                                 // than the page count:
                                  // 2 pages give 0, 0.5 and 1.
-                                 float divider = 1f / (float.Parse(pageCount.ToString()));
+                                 float divider = 1f / pageCount;
                                  float sumvalue = 0f;
                                  // The loop runs pageCount+1 times because OnValueChanged reads
                                  // valueList[i] for i up to pageCount.
@@ -536,7 +536,7 @@ public partial class Main_menu : MonoBehaviour
             }
             this.transform.parent.FindChild("MainScreen/StickerCollection/BackGround/Bottom/page1").transform.GetComponent<Image>().sprite = Resources.Load<Sprite>("Stickers/paging-enable");
             valueList = new List<float>();
-            float divider = 1f / (float.Parse(pageCount.ToString()));
+            float divider = 1f / pageCount;
             float sumvalue = 0f;
             // This builds pageCount+1 boundaries, which OnValueChanged uses to map the scrollbar
             // to a page dot.
