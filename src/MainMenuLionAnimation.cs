@@ -63,7 +63,7 @@ public class MainMenuLionAnimation : MonoBehaviour
 	void LionAnimationsCompleteCallbacks(Spine.AnimationState state, int trackIndex, int loopCount)
 	{
      
-	bool a = xdocument_handling.instance.GetSoundValue ();
+	bool sound = xdocument_handling.instance.GetSoundValue ();
 		if (count == 6)///Saying Hi  animation will come after 6 times playinga monobuy animation it will plya 
 		{
             count = 0;
@@ -71,7 +71,7 @@ public class MainMenuLionAnimation : MonoBehaviour
             // instead of queuing after it.
             LionSkeletonAnimation.state.ClearTracks();
             LionSkeletonAnimation.state.SetAnimation(0, "Saying_Hi_From_Left_To_Front", false);
-            if (a && Main_menu.MainmenuInstance.SettingMenuOpen == false)
+            if (sound && Main_menu.MainmenuInstance.SettingMenuOpen == false)
             {
                 transform.gameObject.GetComponent<AudioSource>().PlayOneShot(LionSay_hi);
             }
