@@ -26,8 +26,8 @@ public class ScreenScale_Pause : MonoBehaviour
     {
         // Tests the live screen ratio, e.g. 1024x768 gives 1.33 and is scaled, while 1920x1080
         // gives 1.78 and takes wideScreenScale.
-        float res = (float)Screen.width / (float)Screen.height;
-        if (res <= 1.5f)
+        float ratio = (float)Screen.width / (float)Screen.height;
+        if (ratio <= 1.5f)
         {
             float scaleFactor = Singleton<ResolutionDetector>.Instance.AspectRatio / 1.6f;
             transform.localScale = new Vector3(scaleFactor, scaleFactor, scaleFactor);
