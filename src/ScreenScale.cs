@@ -11,7 +11,7 @@ public class ScreenScale : MonoBehaviour {
 		ResolutionDetector.OnResolutionChangedEvent += ResolutionDetector_OnResolutionChangedEvent;
 	}
 
-	void ResolutionDetector_OnResolutionChangedEvent (Vector2 obj)
+	void ResolutionDetector_OnResolutionChangedEvent (Vector2 resolution)
 	{
 		UpdateResolution ();
 	}

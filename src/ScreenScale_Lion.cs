@@ -18,7 +18,7 @@ public class ScreenScale_Lion : MonoBehaviour
 		ResolutionDetector.OnResolutionChangedEvent += ResolutionDetector_OnResolutionChangedEvent;
 	}
 	
-	void ResolutionDetector_OnResolutionChangedEvent(Vector2 obj)
+	void ResolutionDetector_OnResolutionChangedEvent(Vector2 resolution)
 	{
 		UpdateResolution();
 	}
