@@ -569,9 +569,9 @@ public class SettingMenu : MonoBehaviour {
 		// The click animation plays only on the Disable graphic. When turning the setting on, the
 		// code waits 0.35 s for that animation before switching. When turning it off, it switches
 		// at once.
-		GameObject DIsable=ContentPanel.transform.FindChild("BackgroundMusic/Button/Disable").gameObject;
-		if(DIsable.activeSelf){
-			DIsable.transform.GetComponent<Animator>().SetTrigger("Click");
+		GameObject Disable=ContentPanel.transform.FindChild("BackgroundMusic/Button/Disable").gameObject;
+		if(Disable.activeSelf){
+			Disable.transform.GetComponent<Animator>().SetTrigger("Click");
 			yield return new WaitForSeconds(0.35f);
 			soundplay.instance.onClickSound();
 		}
@@ -625,9 +625,9 @@ public class SettingMenu : MonoBehaviour {
 
 	IEnumerator LetterSoundMuteUpdate()
 	{
-		GameObject DIsable=ContentPanel.transform.FindChild("LetterSound/Button/Disable").gameObject;
-		if(DIsable.activeSelf){
-			DIsable.transform.GetComponent<Animator>().SetTrigger("Click");
+		GameObject Disable=ContentPanel.transform.FindChild("LetterSound/Button/Disable").gameObject;
+		if(Disable.activeSelf){
+			Disable.transform.GetComponent<Animator>().SetTrigger("Click");
 			yield return new WaitForSeconds(0.35f);
 			soundplay.instance.onClickSound();
 		}
@@ -671,9 +671,9 @@ public class SettingMenu : MonoBehaviour {
 
 	IEnumerator ShowHintUpdate()
 	{
-		GameObject DIsable=ContentPanel.transform.FindChild("ShowHint/Button/Disable").gameObject;
-		if(DIsable.activeSelf){
-			DIsable.transform.GetComponent<Animator>().SetTrigger("Click");
+		GameObject Disable=ContentPanel.transform.FindChild("ShowHint/Button/Disable").gameObject;
+		if(Disable.activeSelf){
+			Disable.transform.GetComponent<Animator>().SetTrigger("Click");
 			yield return new WaitForSeconds(0.35f);
 			soundplay.instance.onClickSound();
 		}
@@ -707,9 +707,9 @@ public class SettingMenu : MonoBehaviour {
 
 	IEnumerator PhonicSoundMuteUpdate()
 	{
-		GameObject DIsable = ContentPanel.transform.FindChild("PhonicSound/Button/Disable").gameObject;
-		if( DIsable.activeSelf){
-			DIsable.transform.GetComponent<Animator>().SetTrigger("Click");
+		GameObject Disable = ContentPanel.transform.FindChild("PhonicSound/Button/Disable").gameObject;
+		if( Disable.activeSelf){
+			Disable.transform.GetComponent<Animator>().SetTrigger("Click");
 			yield return new WaitForSeconds(0.35f);
 			soundplay.instance.onClickSound();
 		}
@@ -740,9 +740,9 @@ public class SettingMenu : MonoBehaviour {
 
 	IEnumerator GenerateReportCardUpdate()
 	{
-		GameObject DIsable=ContentPanel.transform.FindChild("GenerateReportCard/Button/Disable").gameObject;
-		if(DIsable.activeSelf){
-			DIsable.transform.GetComponent<Animator>().SetTrigger("Click");
+		GameObject Disable=ContentPanel.transform.FindChild("GenerateReportCard/Button/Disable").gameObject;
+		if(Disable.activeSelf){
+			Disable.transform.GetComponent<Animator>().SetTrigger("Click");
 			yield return new WaitForSeconds(0.35f);
 			soundplay.instance.onClickSound();
 		}
@@ -852,7 +852,7 @@ public class SettingMenu : MonoBehaviour {
 	
 	IEnumerator IsTracingModeModeToggleUpdate () 
 	{
-        GameObject DIsable = SettingContainer.transform.FindChild("VisibleMode/Tracing/Button/Disable").gameObject;
+        GameObject Disable = SettingContainer.transform.FindChild("VisibleMode/Tracing/Button/Disable").gameObject;
         GameObject Learningbutton = SettingContainer.transform.FindChild("VisibleMode/Learning/Button/Disable").gameObject;
         GameObject FillTheBlankbutton = SettingContainer.transform.FindChild("VisibleMode/FillTheBlank/Button/Disable").gameObject;
         // At least one of the three play modes must stay enabled. If the other two are both off,
@@ -862,9 +862,9 @@ public class SettingMenu : MonoBehaviour {
         }
         else
         {
-            if (DIsable.activeSelf)
+            if (Disable.activeSelf)
             {
-                DIsable.transform.GetComponent<Animator>().SetTrigger("Click");
+                Disable.transform.GetComponent<Animator>().SetTrigger("Click");
                 yield return new WaitForSeconds(0.35f);
                 soundplay.instance.onClickSound();
             }
@@ -899,7 +899,7 @@ public class SettingMenu : MonoBehaviour {
 	}
 	IEnumerator IsLearningModeModeToggleUpdate () 
 	{
-        GameObject DIsable = SettingContainer.transform.FindChild("VisibleMode/Learning/Button/Disable").gameObject;
+        GameObject Disable = SettingContainer.transform.FindChild("VisibleMode/Learning/Button/Disable").gameObject;
         GameObject Tracingbutton = SettingContainer.transform.FindChild("VisibleMode/Tracing/Button/Disable").gameObject;
         GameObject FillTheBlankbutton = SettingContainer.transform.FindChild("VisibleMode/FillTheBlank/Button/Disable").gameObject;
         // This applies the same rule as the tracing toggle: Learning cannot be turned off while
@@ -909,9 +909,9 @@ public class SettingMenu : MonoBehaviour {
         }
         else
         {
-            if (DIsable.activeSelf)
+            if (Disable.activeSelf)
             {
-                DIsable.transform.GetComponent<Animator>().SetTrigger("Click");
+                Disable.transform.GetComponent<Animator>().SetTrigger("Click");
                 yield return new WaitForSeconds(0.35f);
                 soundplay.instance.onClickSound();
             }
@@ -946,7 +946,7 @@ public class SettingMenu : MonoBehaviour {
 	}
 	IEnumerator IsFillTheBlanksModeModeToggleUpdate () 
 	{
-        GameObject DIsable = SettingContainer.transform.FindChild("VisibleMode/FillTheBlank/Button/Disable").gameObject;
+        GameObject Disable = SettingContainer.transform.FindChild("VisibleMode/FillTheBlank/Button/Disable").gameObject;
         GameObject Tracingbutton = SettingContainer.transform.FindChild("VisibleMode/Tracing/Button/Disable").gameObject;
         GameObject Learningbutton = SettingContainer.transform.FindChild("VisibleMode/Learning/Button/Disable").gameObject;
         // This applies the same rule as the other two toggles: FillTheBlank cannot be turned off
@@ -956,9 +956,9 @@ public class SettingMenu : MonoBehaviour {
         }
         else
         {
-            if (DIsable.activeSelf)
+            if (Disable.activeSelf)
             {
-                DIsable.transform.GetComponent<Animator>().SetTrigger("Click");
+                Disable.transform.GetComponent<Animator>().SetTrigger("Click");
                 yield return new WaitForSeconds(0.35f);
                 soundplay.instance.onClickSound();
             }
@@ -1224,9 +1224,9 @@ public class SettingMenu : MonoBehaviour {
 
 	IEnumerator RightToLeftSpellingFunctionUpdate()
 	{
-		GameObject DIsable=ContentPanel.transform.FindChild("WordOrder/Button/Disable").gameObject;
-		if( DIsable.activeSelf){
-			DIsable.transform.GetComponent<Animator>().SetTrigger("Click");
+		GameObject Disable=ContentPanel.transform.FindChild("WordOrder/Button/Disable").gameObject;
+		if( Disable.activeSelf){
+			Disable.transform.GetComponent<Animator>().SetTrigger("Click");
 			yield return new WaitForSeconds(0.35f);
 			soundplay.instance.onClickSound();
 		}
