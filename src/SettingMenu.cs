@@ -1018,12 +1018,12 @@ public class SettingMenu : MonoBehaviour {
 		    // The first Spelling element's id is taken as the highest id. Rows are looked up from
 		    // that id down to 0, which assumes the ids run without gaps.
 		    ReportCount=int.Parse(ReportElement.Attribute("id").Value);
-		    int a=-1;
+		    int row=-1;
 		    // At most the newest 50 entries are listed. For example, an id of 120 lists ids 120
 		    // down to 71.
 		    if(ReportCount>49){
 			    for (int i=ReportCount; i>(ReportCount-50); i--) {
-                    a++;
+                    row++;
                     ReportContent = Instantiate(Report_Content) as GameObject;
                     ReportContent.transform.SetParent(content.transform, false);
                     GameObject SpellObject = ReportContent;
@@ -1033,22 +1033,22 @@ public class SettingMenu : MonoBehaviour {
                     SpellObject.transform.GetChild(2).GetComponent<Text>().text = ReportEachElement.Attribute("mode").Value;
                     // The content height grows by 100 for each row, so the scroll view fits the
                     // rows. For example, 50 rows give a height of 5000.
-                    content.GetComponent<RectTransform>().sizeDelta = new Vector2(835f, (a + 1) * 100);
+                    content.GetComponent<RectTransform>().sizeDelta = new Vector2(835f, (row + 1) * 100);
                 }
 		    }
 		    else {
 			    for (int i=ReportCount; i>=0; i--) {
-                    a++;
+                    row++;
                     ReportContent = Instantiate(Report_Content) as GameObject;
                     ReportContent.transform.SetParent(content.transform, false);
-                    // Here the row is found again by its child index a. This gives the same object
+                    // Here the row is found again by its child index. This gives the same object
                     // as ReportContent because each row is added as the last child.
-                    GameObject SpellObject = (ReportCard_Panel.transform.GetChild(0).GetChild(a)).gameObject;
+                    GameObject SpellObject = (ReportCard_Panel.transform.GetChild(0).GetChild(row)).gameObject;
                     XElement ReportEachElement = xdocument_handling.instance.ReportCard.Root.Element("Report").Elements("Spelling").Where(temp1 => temp1.Attribute("id").Value == i.ToString()).FirstOrDefault();
                     SpellObject.transform.GetChild(0).GetComponent<Text>().text = ReportEachElement.Attribute("day").Value + "\n" + ReportEachElement.Attribute("time").Value;
                     SpellObject.transform.GetChild(1).GetComponent<Text>().text = ReportEachElement.Attribute("spelling").Value;
                     SpellObject.transform.GetChild(2).GetComponent<Text>().text = ReportEachElement.Attribute("mode").Value;
-                    content.GetComponent<RectTransform>().sizeDelta = new Vector2(835f, (a + 1) * 100);
+                    content.GetComponent<RectTransform>().sizeDelta = new Vector2(835f, (row + 1) * 100);
                 }
 		    }
 		    // The count label shows id + 1, which is the total number of entries. For example, an
