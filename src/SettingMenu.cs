@@ -1027,7 +1027,7 @@ public class SettingMenu : MonoBehaviour {
                     ReportContent = Instantiate(Report_Content) as GameObject;
                     ReportContent.transform.SetParent(content.transform, false);
                     GameObject SpellObject = ReportContent;
-                    XElement ReportEachElement = xdocument_handling.instance.ReportCard.Root.Element("Report").Elements("Spelling").Where(temp1 => temp1.Attribute("id").Value == i.ToString()).FirstOrDefault();
+                    XElement ReportEachElement = xdocument_handling.instance.ReportCard.Root.Element("Report").Elements("Spelling").Where(entry => entry.Attribute("id").Value == i.ToString()).FirstOrDefault();
                     SpellObject.transform.GetChild(0).GetComponent<Text>().text = ReportEachElement.Attribute("day").Value + "\n" + ReportEachElement.Attribute("time").Value;
                     SpellObject.transform.GetChild(1).GetComponent<Text>().text = ReportEachElement.Attribute("spelling").Value;
                     SpellObject.transform.GetChild(2).GetComponent<Text>().text = ReportEachElement.Attribute("mode").Value;
@@ -1044,7 +1044,7 @@ public class SettingMenu : MonoBehaviour {
                     // Here the row is found again by its child index. This gives the same object
                     // as ReportContent because each row is added as the last child.
                     GameObject SpellObject = (ReportCard_Panel.transform.GetChild(0).GetChild(row)).gameObject;
-                    XElement ReportEachElement = xdocument_handling.instance.ReportCard.Root.Element("Report").Elements("Spelling").Where(temp1 => temp1.Attribute("id").Value == i.ToString()).FirstOrDefault();
+                    XElement ReportEachElement = xdocument_handling.instance.ReportCard.Root.Element("Report").Elements("Spelling").Where(entry => entry.Attribute("id").Value == i.ToString()).FirstOrDefault();
                     SpellObject.transform.GetChild(0).GetComponent<Text>().text = ReportEachElement.Attribute("day").Value + "\n" + ReportEachElement.Attribute("time").Value;
                     SpellObject.transform.GetChild(1).GetComponent<Text>().text = ReportEachElement.Attribute("spelling").Value;
                     SpellObject.transform.GetChild(2).GetComponent<Text>().text = ReportEachElement.Attribute("mode").Value;
