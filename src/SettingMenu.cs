@@ -1411,12 +1411,12 @@ public class SettingMenu : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// The temp flag is false when Escape closes the report, because there is no back-button click
+	/// The playClick flag is false when Escape closes the report, because there is no back-button click
 	/// animation or sound to play.
 	/// </summary>
-	void CloseReportUpdate1(GameObject reportObject, bool temp)
+	void CloseReportUpdate1(GameObject reportObject, bool playClick)
 	{
-		if (temp) {
+		if (playClick) {
 			soundplay.instance.onClickSound();
 			SettingContainer.transform.FindChild("ReportCard/Btn_Back").GetComponent<Animator>().SetTrigger("Click");
 		}
