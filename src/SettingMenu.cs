@@ -1545,13 +1545,13 @@ public class SettingMenu : MonoBehaviour {
 	public void MoreAppLinkClicked(Transform PlayNowBtn)
 	{
 		soundplay.instance.onClickSound();
-		((Button)PlayNowBtn.parent.GetComponent<Button>()).enabled = false;
+		PlayNowBtn.parent.GetComponent<Button>().enabled = false;
         if (Main_menu.MainmenuInstance.isInternetAvailable())
         {
             StartCoroutine(MoreGameLinkClickedUpdate(PlayNowBtn));
         }else
         {
-            ((Button)PlayNowBtn.parent.GetComponent<Button>()).enabled = true;
+            PlayNowBtn.parent.GetComponent<Button>().enabled = true;
         }
 	}
 
@@ -1567,7 +1567,7 @@ public class SettingMenu : MonoBehaviour {
 			Application.OpenURL (Constants.KidsGameLink);
 		}
 		yield return new WaitForSeconds(0.8f);
-		((Button)PlayNowBtn.parent.GetComponent<Button>()).enabled = true;
+		PlayNowBtn.parent.GetComponent<Button>().enabled = true;
 
 	}
 
