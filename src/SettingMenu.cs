@@ -1599,22 +1599,22 @@ public class SettingMenu : MonoBehaviour {
     /// This is the single switch for every tappable control on the main settings panel. Each
     /// overlay turns it off when it opens, and it is turned back on when the overlay closes.
     /// </summary>
-    public void SettingButtonHandle(bool Event)
+    public void SettingButtonHandle(bool enable)
     {
-        SettingContainer.transform.FindChild("Btn_WFree").GetComponent<Button>().enabled = Event; 
-        SettingContainer.transform.FindChild("Btn_Close").GetComponent<Button>().enabled = Event;
-        SettingContainer.transform.FindChild("Btn_Rateus").GetComponent<Button>().enabled = Event;
-        SettingContainer.transform.FindChild("NumberGame").GetComponent<Button>().enabled = Event;
+        SettingContainer.transform.FindChild("Btn_WFree").GetComponent<Button>().enabled = enable; 
+        SettingContainer.transform.FindChild("Btn_Close").GetComponent<Button>().enabled = enable;
+        SettingContainer.transform.FindChild("Btn_Rateus").GetComponent<Button>().enabled = enable;
+        SettingContainer.transform.FindChild("NumberGame").GetComponent<Button>().enabled = enable;
 
-        SettingContainer.transform.FindChild("SettingScrollview/ContentPanel/ReportCard/Button").GetComponent<Button>().enabled = Event;
-        SettingContainer.transform.FindChild("SettingScrollview/ContentPanel/VisibleMode/Button").GetComponent<Button>().enabled = Event;
-        SettingContainer.transform.parent.FindChild("KidsGame/KidsGame").GetComponent<Button>().enabled = Event;
+        SettingContainer.transform.FindChild("SettingScrollview/ContentPanel/ReportCard/Button").GetComponent<Button>().enabled = enable;
+        SettingContainer.transform.FindChild("SettingScrollview/ContentPanel/VisibleMode/Button").GetComponent<Button>().enabled = enable;
+        SettingContainer.transform.parent.FindChild("KidsGame/KidsGame").GetComponent<Button>().enabled = enable;
 
-        SettingContainer.transform.FindChild("SettingScrollview/ContentPanel/ShareIntent/Panel/Btn_FB").GetComponent<Button>().enabled = Event;
-        SettingContainer.transform.FindChild("SettingScrollview/ContentPanel/ShareIntent/Panel/Btn_Whatsapp").GetComponent<Button>().enabled = Event;
-        SettingContainer.transform.FindChild("SettingScrollview/ContentPanel/ShareIntent/Panel/Btn_Twitter").GetComponent<Button>().enabled = Event;
-        SettingContainer.transform.FindChild("SettingScrollview/ContentPanel/ShareIntent/Panel/Btn_Mail").GetComponent<Button>().enabled = Event;
-        SettingContainer.transform.FindChild("SettingScrollview/ContentPanel/ShareIntent/Panel/Btn_GeneralShare").GetComponent<Button>().enabled = Event;
+        SettingContainer.transform.FindChild("SettingScrollview/ContentPanel/ShareIntent/Panel/Btn_FB").GetComponent<Button>().enabled = enable;
+        SettingContainer.transform.FindChild("SettingScrollview/ContentPanel/ShareIntent/Panel/Btn_Whatsapp").GetComponent<Button>().enabled = enable;
+        SettingContainer.transform.FindChild("SettingScrollview/ContentPanel/ShareIntent/Panel/Btn_Twitter").GetComponent<Button>().enabled = enable;
+        SettingContainer.transform.FindChild("SettingScrollview/ContentPanel/ShareIntent/Panel/Btn_Mail").GetComponent<Button>().enabled = enable;
+        SettingContainer.transform.FindChild("SettingScrollview/ContentPanel/ShareIntent/Panel/Btn_GeneralShare").GetComponent<Button>().enabled = enable;
     }
 
     /// <summary>
