@@ -1196,22 +1196,22 @@ public class SettingMenu : MonoBehaviour {
 	/// Letter style is saved here as "small" or "capital". These are the only values SettingOpen
 	/// tells apart.
 	/// </summary>
-	public void OnLetterStyleClicked(Transform obj)
+	public void OnLetterStyleClicked(Transform letterStyle)
 	{
 		soundplay.instance.onClickSound();
-		if(obj.FindChild("Capital").gameObject.activeSelf)
+		if(letterStyle.FindChild("Capital").gameObject.activeSelf)
 		{
-			obj.FindChild("Capital").gameObject.SetActive(false);
-			obj.FindChild("Small").gameObject.SetActive(true);
-			obj.FindChild("Small/Selected").GetComponent<Animator>().SetTrigger("Click");
+			letterStyle.FindChild("Capital").gameObject.SetActive(false);
+			letterStyle.FindChild("Small").gameObject.SetActive(true);
+			letterStyle.FindChild("Small/Selected").GetComponent<Animator>().SetTrigger("Click");
 			xdocument_handling.instance.Xdoc_SettingMenu.Root.Element("Setting").Element("LetterStyle").Attribute("value").Value="small";
 			XMLParser.SaveXML(xdocument_handling.instance.Xdoc_SettingMenu,"SettingMenu.xml",true);
 		}
 		else
 		{
-			obj.FindChild("Small").gameObject.SetActive(false);
-			obj.FindChild("Capital").gameObject.SetActive(true);
-			obj.FindChild("Capital/Selected").GetComponent<Animator>().SetTrigger("Click");
+			letterStyle.FindChild("Small").gameObject.SetActive(false);
+			letterStyle.FindChild("Capital").gameObject.SetActive(true);
+			letterStyle.FindChild("Capital/Selected").GetComponent<Animator>().SetTrigger("Click");
 			xdocument_handling.instance.Xdoc_SettingMenu.Root.Element("Setting").Element("LetterStyle").Attribute("value").Value="capital";
 			XMLParser.SaveXML(xdocument_handling.instance.Xdoc_SettingMenu,"SettingMenu.xml",true);
 		}
