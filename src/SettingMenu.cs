@@ -1308,16 +1308,16 @@ public class SettingMenu : MonoBehaviour {
     /// Switching phonics off first asks for confirmation in a popup. Switching it on happens
     /// straight away through ChangePhonicStatus.
     /// </summary>
-    public void OnSpellingSoundClickEvent(Transform Obj)
+    public void OnSpellingSoundClickEvent(Transform phonicSound)
     {
         soundplay.instance.onClickSound();
-        if (Obj.FindChild("Phonics").gameObject.activeSelf)
+        if (phonicSound.FindChild("Phonics").gameObject.activeSelf)
         {
             SettingContainer.transform.FindChild("phonicpopup").gameObject.SetActive(true);       
         }
         else
         {
-            ChangePhonicStatus(Obj);
+            ChangePhonicStatus(phonicSound);
         }
     }
 
@@ -1325,33 +1325,33 @@ public class SettingMenu : MonoBehaviour {
     /// When Phonics is showing, this plays the popup's Yes animation and switches phonics off after
     /// 0.35 s. Otherwise it switches phonics on straight away.
     /// </summary>
-    public void ChangePhonicStatus(Transform Obj)
+    public void ChangePhonicStatus(Transform phonicSound)
     {
         soundplay.instance.onClickSound();
 
-        if (Obj.FindChild("Phonics").gameObject.activeSelf)
+        if (phonicSound.FindChild("Phonics").gameObject.activeSelf)
         {
             SettingContainer.transform.FindChild("phonicpopup/PhonicPopup/YesButton").GetComponent<Animator>().SetTrigger("Click");
-            StartCoroutine(phonicsoundfalse(Obj));
+            StartCoroutine(phonicsoundfalse(phonicSound));
         }
         else
         {
-            Obj.FindChild("Letter").gameObject.SetActive(false);
-            Obj.FindChild("Phonics").gameObject.SetActive(true);
-            Obj.FindChild("Phonics/Selected").GetComponent<Animator>().SetTrigger("Click");
+            phonicSound.FindChild("Letter").gameObject.SetActive(false);
+            phonicSound.FindChild("Phonics").gameObject.SetActive(true);
+            phonicSound.FindChild("Phonics/Selected").GetComponent<Animator>().SetTrigger("Click");
             xdocument_handling.instance.Xdoc_SettingMenu.Root.Element("Setting").Element("PhonicSound").Attribute("value").Value = "true";
             XMLParser.SaveXML(xdocument_handling.instance.Xdoc_SettingMenu, "SettingMenu.xml", true);
             Main_menu.MainmenuInstance.PhonicSound = true;
         }
     }
 
-    IEnumerator phonicsoundfalse(Transform Obj)
+    IEnumerator phonicsoundfalse(Transform phonicSound)
     {
         yield return new WaitForSeconds(0.35f);
         SettingContainer.transform.FindChild("phonicpopup").gameObject.SetActive(false);
-        Obj.FindChild("Phonics").gameObject.SetActive(false);
-        Obj.FindChild("Letter").gameObject.SetActive(true);
-        Obj.FindChild("Letter/Selected").GetComponent<Animator>().SetTrigger("Click");
+        phonicSound.FindChild("Phonics").gameObject.SetActive(false);
+        phonicSound.FindChild("Letter").gameObject.SetActive(true);
+        phonicSound.FindChild("Letter/Selected").GetComponent<Animator>().SetTrigger("Click");
         xdocument_handling.instance.Xdoc_SettingMenu.Root.Element("Setting").Element("PhonicSound").Attribute("value").Value = "false";
         XMLParser.SaveXML(xdocument_handling.instance.Xdoc_SettingMenu, "SettingMenu.xml", true);
         Main_menu.MainmenuInstance.PhonicSound = false;
@@ -1361,16 +1361,16 @@ public class SettingMenu : MonoBehaviour {
 	/// This variant takes the target Transform and uses the popup paths without the PhonicPopup
 	/// level.
 	/// </summary>
-	IEnumerator PhonicSoundChangeUpdate(Transform Obj)
+	IEnumerator PhonicSoundChangeUpdate(Transform phonicSound)
 	{
-		if(Obj.FindChild("Phonics").gameObject.activeSelf)
+		if(phonicSound.FindChild("Phonics").gameObject.activeSelf)
 		{
 			SettingContainer.transform.FindChild("phonicpopup/YesButton").GetComponent<Animator>().SetTrigger("Click");
 			yield return new WaitForSeconds(0.35f);
 			SettingContainer.transform.FindChild("phonicpopup").gameObject.SetActive(false);
-			Obj.FindChild("Phonics").gameObject.SetActive(false);
-			Obj.FindChild("Letter").gameObject.SetActive(true);
-			Obj.FindChild("Letter/Selected").GetComponent<Animator>().SetTrigger("Click");
+			phonicSound.FindChild("Phonics").gameObject.SetActive(false);
+			phonicSound.FindChild("Letter").gameObject.SetActive(true);
+			phonicSound.FindChild("Letter/Selected").GetComponent<Animator>().SetTrigger("Click");
 			xdocument_handling.instance.Xdoc_SettingMenu.Root.Element("Setting").Element("PhonicSound").Attribute("value").Value="false";
 			XMLParser.SaveXML(xdocument_handling.instance.Xdoc_SettingMenu, "SettingMenu.xml", true);
 			Main_menu.MainmenuInstance.PhonicSound = false;
@@ -1380,9 +1380,9 @@ public class SettingMenu : MonoBehaviour {
 		{
 			SettingContainer.transform.FindChild("phonicpopup/NoButton").GetComponent<Animator>().SetTrigger("Click");
 			yield return new WaitForSeconds(0.35f);
-			Obj.FindChild("Letter").gameObject.SetActive(false);
-			Obj.FindChild("Phonics").gameObject.SetActive(true);
-			Obj.FindChild("Phonics/Selected").GetComponent<Animator>().SetTrigger("Click");
+			phonicSound.FindChild("Letter").gameObject.SetActive(false);
+			phonicSound.FindChild("Phonics").gameObject.SetActive(true);
+			phonicSound.FindChild("Phonics/Selected").GetComponent<Animator>().SetTrigger("Click");
 			xdocument_handling.instance.Xdoc_SettingMenu.Root.Element("Setting").Element("PhonicSound").Attribute("value").Value="true";
 			XMLParser.SaveXML(xdocument_handling.instance.Xdoc_SettingMenu, "SettingMenu.xml", true);
 			Main_menu.MainmenuInstance.PhonicSound = true;
