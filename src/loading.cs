@@ -8,7 +8,6 @@ public class loading : MonoBehaviour {
 	IEnumerator Start () {
 		// Loads the scene at build index 1; yielding keeps this coroutine running until the load
 		// finishes.
-		AsyncOperation async = SceneManager.LoadSceneAsync(1);
-		yield return async;
+		yield return SceneManager.LoadSceneAsync(1);
 	}
 }
