@@ -1501,8 +1501,7 @@ public class SettingMenu : MonoBehaviour {
         SettingContainer.transform.FindChild("Btn_WFree").gameObject.SetActive(false);
         SettingContainer.transform.FindChild("CenterRibbon").gameObject.SetActive(false);
         SettingContainer.transform.parent.FindChild("KidsGame").gameObject.SetActive(false);
-        GameObject MoreGame = SettingContainer.transform.FindChild("MoreAppsPopup").gameObject;
-        MoreGame.SetActive(true);
+        SettingContainer.transform.FindChild("MoreAppsPopup").gameObject.SetActive(true);
         MoreAppsClicked = false;
     }
 
