@@ -346,7 +346,7 @@ public partial class Gameplay : MonoBehaviour
 							DroppingLetterColor (false, tempSprite_Name, i, box [i]);
 
 
-							DroppingLEtterOutline (tempSprite_Name, box [i]);
+							DroppingLetterOutline (tempSprite_Name, box [i]);
 
 							// The dragged copy is destroyed. The source letter stays visible but
 							// can no longer be picked up, because its collider is disabled and its

@@ -149,7 +149,7 @@ public partial class Gameplay : MonoBehaviour
                 Img_temp_color = colorname[0];
             }
             DroppingLetterColor(true, Img_temp_color, j, learning_abcd[j]);
-            DroppingLEtterOutline(Img_temp_color, learning_abcd[j]);
+            DroppingLetterOutline(Img_temp_color, learning_abcd[j]);
             // Removing the chosen colour keeps later tiles from reusing it while the list still
             // has entries.
             colorname.Remove(Img_temp_color);
@@ -300,7 +300,7 @@ public partial class Gameplay : MonoBehaviour
                 Img_temp_color = colorname[0];
             }
             DroppingLetterColor(true, Img_temp_color, j, learning_abcd[j]);
-            DroppingLEtterOutline(Img_temp_color, learning_abcd[j]);
+            DroppingLetterOutline(Img_temp_color, learning_abcd[j]);
             colorname.Remove(Img_temp_color);
         }
         canvas.GetComponent<FillBlanks_RandomNumber>().Start_Randomnumber();
@@ -327,7 +327,7 @@ public partial class Gameplay : MonoBehaviour
                     {
                         string temp = learning_abcd[l].transform.FindChild("GameObject").GetComponent<Image>().sprite.name;
                         DroppingLetterColor(false, temp, j, box[j]);
-                        DroppingLEtterOutline(temp, box[j]);
+                        DroppingLetterOutline(temp, box[j]);
                         box[j].transform.GetChild(0).GetChild(0).GetComponent<Text>().color = new Color32(255, 255, 255, 255);
                         break;
                     }
@@ -376,7 +376,7 @@ public partial class Gameplay : MonoBehaviour
                         {
                             string temp = learning_abcd[l].transform.FindChild("GameObject").GetComponent<Image>().sprite.name;
                             DroppingLetterColor(false, temp, j, box[j]);
-                            DroppingLEtterOutline(temp, box[j]);
+                            DroppingLetterOutline(temp, box[j]);
                             box[j].transform.GetChild(0).GetChild(0).GetComponent<Text>().color = new Color32(255, 255, 255, 255);
                             box[j].transform.FindChild("GameObject/Text").gameObject.SetActive(true);
                             // new Color takes components in 0..1; values of 255 are clamped, so

@@ -136,7 +136,7 @@ public partial class Gameplay : MonoBehaviour
 					Img_temp_color = learning_randomcolor [0];
 				}
 				DroppingLetterColor (true, Img_temp_color, i, learning_abcd [i]);
-				DroppingLEtterOutline (Img_temp_color, learning_abcd [i]);
+				DroppingLetterOutline (Img_temp_color, learning_abcd [i]);
 				learning_randomcolor.Remove (Img_temp_color);
 			}
 			// Panel tiles that carry the same letter get suffixed names so each name is distinct.
@@ -248,7 +248,7 @@ public partial class Gameplay : MonoBehaviour
 				}
 
 				DroppingLetterColor (true, Img_temp_color, i, learning_abcd [i]);
-				DroppingLEtterOutline (Img_temp_color, learning_abcd [i]);
+				DroppingLetterOutline (Img_temp_color, learning_abcd [i]);
 				learning_randomcolor.Remove (Img_temp_color);
 			}
 			for (int i = 0; i < img_temp_string.Length; i++) {
@@ -350,7 +350,7 @@ public partial class Gameplay : MonoBehaviour
 				}
 
 				DroppingLetterColor (true, Img_temp_color, i, learning_abcd [i]);
-				DroppingLEtterOutline (Img_temp_color, learning_abcd [i]);
+				DroppingLetterOutline (Img_temp_color, learning_abcd [i]);
 				learning_randomcolor.Remove (Img_temp_color);
 			}
 			// Fill-the-blank hides half the letters, rounded down, so a 5-letter word hides 2. The
@@ -369,7 +369,7 @@ public partial class Gameplay : MonoBehaviour
 						if (box [i].transform.FindChild ("GameObject/Text").GetComponent<Text> ().text == learning_abcd [j].transform.FindChild ("GameObject/Text").GetComponent<Text> ().text) {
 							string Img_temp_color = learning_abcd [j].transform.FindChild ("GameObject").GetComponent<Image> ().sprite.name;
 							DroppingLetterColor (false, Img_temp_color, i, box [i]);
-							DroppingLEtterOutline (Img_temp_color, box [i]);
+							DroppingLetterOutline (Img_temp_color, box [i]);
 							box [i].transform.GetChild (0).GetChild (0).GetComponent<Text> ().color = new Color32 (255, 255, 255, 255);
 							break;
 						}

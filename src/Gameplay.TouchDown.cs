@@ -307,7 +307,7 @@ public partial class Gameplay : MonoBehaviour
                         // The components here are 255, not 1; Unity clamps Color when rendering,
                         // so the result shows as opaque white.
                         temporary_letter[object_check].transform.FindChild("GameObject/Text").GetComponent<Text>().color = new Color(255, 255, 255, 255);
-                        DroppingLEtterOutline(spriteName, temporary_letter[object_check]);
+                        DroppingLetterOutline(spriteName, temporary_letter[object_check]);
                     }
                     temporary_letter[object_check].GetComponent<LayoutElement>().preferredHeight = 100;
                 }
@@ -315,7 +315,7 @@ public partial class Gameplay : MonoBehaviour
                 {
                     temporary_letter[object_check].transform.GetChild(0).GetComponent<Image>().sprite = learning_abcd[object_check].transform.GetChild(0).GetComponent<Image>().sprite;
                     string spriteName = temporary_letter[object_check].transform.FindChild("GameObject").GetComponent<Image>().sprite.name;
-                    DroppingLEtterOutline(spriteName, temporary_letter[object_check]);
+                    DroppingLetterOutline(spriteName, temporary_letter[object_check]);
                 }
                 learning_abcd[object_check].SetActive(false);
                 temporary_letter[object_check].GetComponent<BoxCollider>().enabled = false;

@@ -473,7 +473,7 @@ public partial class Gameplay : MonoBehaviour
     /// letter must have at least two Outline components. An unknown colour leaves the outlines
     /// unchanged.
     /// </summary>
-    private void DroppingLEtterOutline(string color, GameObject LetterImage)
+    private void DroppingLetterOutline(string color, GameObject LetterImage)
     {
         Outline[] LetterOutline = new Outline[2];
         LetterOutline = LetterImage.transform.FindChild("GameObject/Text").GetComponents<Outline>();

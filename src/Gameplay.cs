@@ -579,7 +579,7 @@ public partial class Gameplay : MonoBehaviour
                 Img_temp_color = color[0];
             }
             DroppingLetterColor(true, Img_temp_color, i, learning_abcd[i]);
-            DroppingLEtterOutline(Img_temp_color, learning_abcd[i]);
+            DroppingLetterOutline(Img_temp_color, learning_abcd[i]);
             color.Remove(Img_temp_color);
 
         }
