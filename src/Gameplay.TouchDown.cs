@@ -582,7 +582,7 @@ public partial class Gameplay : MonoBehaviour
     /// Returns a wrongly picked letter after 0.5 seconds. It reads object_check when it resumes,
     /// not the letter passed in.
     /// </summary>
-    IEnumerator IncorrectLetterTouched(GameObject temp)
+    IEnumerator IncorrectLetterTouched(GameObject letter)
     {
 
         yield return new WaitForSeconds(0.5f);

@@ -549,57 +549,57 @@ public partial class Gameplay : MonoBehaviour
     /// <summary>
     /// iTween oncomplete target. It shows the slot letter that matches the returned clone, or
     /// re-enables the first hidden sticker slot, and then destroys the clone. Both flags are set
-    /// even when temp is null.
+    /// even when clone is null.
     /// </summary>
-    private void DestroyTempLetter(GameObject temp)
+    private void DestroyTempLetter(GameObject clone)
     {
         if (!StickerCollection.activeSelf)
         {
             if (Tracing.activeSelf)
             {
-                if (temp != null)
+                if (clone != null)
                 {
                     for (int i = 0; i < img_temp_string.Length; i++)
                     {
-                        if (temp.transform.GetChild(0).GetChild(0).GetComponent<Text>().text == learning_abcd[i].transform.GetChild(0).GetChild(0).transform.GetComponent<Text>().text)
+                        if (clone.transform.GetChild(0).GetChild(0).GetComponent<Text>().text == learning_abcd[i].transform.GetChild(0).GetChild(0).transform.GetComponent<Text>().text)
                         {
                             learning_abcd[i].SetActive(true);
                             StopCoroutine("LetterParticle");
-                            if (temp.transform.FindChild("font_trail").gameObject.activeSelf)
+                            if (clone.transform.FindChild("font_trail").gameObject.activeSelf)
                             {
-                                temp.transform.FindChild("font_trail").gameObject.SetActive(false);
+                                clone.transform.FindChild("font_trail").gameObject.SetActive(false);
                             }
                             break;
                         }
                     }
-                    Destroy(temp);
+                    Destroy(clone);
                 }
             }
             else if (Learning.activeSelf || FillTheBlank.activeSelf)
             {
-                if (temp != null)
+                if (clone != null)
                 {
                     for (int i = 0; i < img_temp_string.Length; i++)
                     {
                         // In Learning and FillTheBlank, only a hidden slot is re-shown. This way,
                         // repeated letters such as in "ball" restore one slot each rather than
                         // always the first one.
-                        if (temp.transform.GetChild(0).GetChild(0).GetComponent<Text>().text == learning_abcd[i].transform.GetChild(0).GetChild(0).GetComponent<Text>().text && !learning_abcd[i].activeSelf)
+                        if (clone.transform.GetChild(0).GetChild(0).GetComponent<Text>().text == learning_abcd[i].transform.GetChild(0).GetChild(0).GetComponent<Text>().text && !learning_abcd[i].activeSelf)
                         {
                             learning_abcd[i].SetActive(true);
                             StopCoroutine("LetterParticle");
-                            if (temp.transform.FindChild("font_trail").gameObject.activeSelf)
+                            if (clone.transform.FindChild("font_trail").gameObject.activeSelf)
                             {
-                                temp.transform.FindChild("font_trail").gameObject.SetActive(false);
+                                clone.transform.FindChild("font_trail").gameObject.SetActive(false);
                             }
                             break;
                         }
                     }
-                    Destroy(temp);
+                    Destroy(clone);
                 }
             }
         }
-        else if (StickerCollection.activeSelf && temp != null)
+        else if (StickerCollection.activeSelf && clone != null)
         {
             // Assumes StickerList has at least ten children.
             for (int i = 0; i < 10; i++)
@@ -611,14 +611,14 @@ public partial class Gameplay : MonoBehaviour
                     {
                         StickerCollection.transform.FindChild("StickerList").GetChild(i).GetChild(0).gameObject.SetActive(false);
                     }
-                    if (temp.transform.FindChild("sticker_trail").gameObject.activeSelf)
+                    if (clone.transform.FindChild("sticker_trail").gameObject.activeSelf)
                     {
-                        temp.transform.FindChild("sticker_trail").gameObject.SetActive(false);
+                        clone.transform.FindChild("sticker_trail").gameObject.SetActive(false);
                     }
                     break;
                 }
             }
-            Destroy(temp);
+            Destroy(clone);
             StickerClone = null;
         }
         destroy_letter = true;
