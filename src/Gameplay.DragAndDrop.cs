@@ -20,32 +20,32 @@ public partial class Gameplay : MonoBehaviour
 	/// Gets the letter number.
 	/// </summary>
 	/// <returns>The letter number.</returns>
-	/// <param name="temp">Temp.</param>
-	int letter_check(string temp)
+	/// <param name="tileName">Tile name.</param>
+	int letter_check(string tileName)
 	{
 		if (capital) {
-			temp = temp.ToUpper ();
+			tileName = tileName.ToUpper ();
 		}
 		
 		if (Tracing.activeSelf) {
 			for (int i = 0; i < img_temp_string.Length; i++) {
-				if (learning_abcd [i].name == temp) {
+				if (learning_abcd [i].name == tileName) {
 					return i;
 				}
 			}
 		} else if (Learning.activeSelf || FillTheBlank.activeSelf) {
 
 			for (int i = 0; i < img_temp_string.Length; i++) {
-				if (learning_abcd [i].name == temp) {
+				if (learning_abcd [i].name == tileName) {
 					return i;
 				}
 			}
 		} else if (StickerCollection.activeSelf) {
 			// Sticker names are compared in lower case, and only the first nine children of
 			// StickerList are searched.
-			temp = temp.ToLower ();
+			tileName = tileName.ToLower ();
 			for (int i = 0; i < 9; i++) {
-				if (StickerCollection.transform.FindChild ("StickerList").GetChild (i).name == temp) {
+				if (StickerCollection.transform.FindChild ("StickerList").GetChild (i).name == tileName) {
 					return i;
 				}
 			}
