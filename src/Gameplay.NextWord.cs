@@ -367,9 +367,9 @@ public partial class Gameplay : MonoBehaviour
 				if (box [i].transform.GetChild (0).GetChild (0).gameObject.activeSelf) {
 					for (int j = 0; j < img_temp_string.Length; j++) {
 						if (box [i].transform.FindChild ("GameObject/Text").GetComponent<Text> ().text == learning_abcd [j].transform.FindChild ("GameObject/Text").GetComponent<Text> ().text) {
-							string Img_temp_color = learning_abcd [j].transform.FindChild ("GameObject").GetComponent<Image> ().sprite.name;
-							DroppingLetterColor (false, Img_temp_color, i, box [i]);
-							DroppingLetterOutline (Img_temp_color, box [i]);
+							string spriteName = learning_abcd [j].transform.FindChild ("GameObject").GetComponent<Image> ().sprite.name;
+							DroppingLetterColor (false, spriteName, i, box [i]);
+							DroppingLetterOutline (spriteName, box [i]);
 							box [i].transform.GetChild (0).GetChild (0).GetComponent<Text> ().color = new Color32 (255, 255, 255, 255);
 							break;
 						}
