@@ -227,8 +227,8 @@ public partial class Gameplay : MonoBehaviour
 				txt_object.GetComponent<Text> ().text = img_temp_string [i].ToString ();
 				// The target-box letters are drawn in a light blue with a white outline until they
 				// are coloured.
-				txt_object.GetComponent<Text> ().color = new Color32 ((byte)140, (byte)219, (byte)233, (byte)255);
-				txt_object.GetComponent<Outline> ().effectColor = new Color32 ((byte)255, (byte)255, (byte)255, (byte)255);
+				txt_object.GetComponent<Text> ().color = new Color32 (140, 219, 233, 255);
+				txt_object.GetComponent<Outline> ().effectColor = new Color32 (255, 255, 255, 255);
 				box [i].gameObject.transform.localPosition = new Vector3 (-120 + i * 105, 30, 0);
 				if (i % 2 == 0) {
 					learning_abcd [i] = Instantiate (Learning_Letter1);
@@ -329,8 +329,8 @@ public partial class Gameplay : MonoBehaviour
 				box [i].gameObject.transform.SetParent (LetterBox.transform, false);
 				GameObject txt_object = box [i].gameObject.transform.GetChild (0).GetChild (0).gameObject;
 				txt_object.GetComponent<Text> ().text = img_temp_string [i].ToString ();
-				txt_object.GetComponent<Text> ().color = new Color32 ((byte)140, (byte)219, (byte)233, (byte)255);
-				txt_object.GetComponent<Outline> ().effectColor = new Color32 ((byte)255, (byte)255, (byte)255, (byte)255);
+				txt_object.GetComponent<Text> ().color = new Color32 (140, 219, 233, 255);
+				txt_object.GetComponent<Outline> ().effectColor = new Color32 (255, 255, 255, 255);
 				box [i].gameObject.transform.localPosition = new Vector3 (-120 + i * 105, 30, 0);
 				if (i % 2 == 0) {
 					learning_abcd [i] = Instantiate (Learning_Letter1);
