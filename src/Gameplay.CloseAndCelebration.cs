@@ -234,7 +234,7 @@ public partial class Gameplay : MonoBehaviour {
 		if (gamejuststart) {
 			if (xdocument_handling.instance.Xdoc_StickerCollection.Root.Element ("Sticker").Element ("CollectedStickers") != null) {
 				foreach (XElement temp in xdocument_handling.instance.Xdoc_StickerCollection.Root.Element ("Sticker").Elements ("CollectedStickers")) {
-					StickerClone = Instantiate (StickerImage) as GameObject;
+					StickerClone = Instantiate (StickerImage);
 					GameObject temp_obj = StickerClone;
 					temp_obj.transform.SetParent (StickerCollection.transform.FindChild ("StickerBoard").FindChild ("StickerPanel"), false);
 
@@ -260,7 +260,7 @@ public partial class Gameplay : MonoBehaviour {
 		yield return new WaitForSeconds (0.4f);
 		// The drag hint is shown only while no sticker has been earned yet.
 		if (StickerScores == 0) {
-			handhelp = Instantiate (HandClickHelp) as GameObject;
+			handhelp = Instantiate (HandClickHelp);
 			handhelp.name = "handhelp";
 			handhelp.transform.SetParent (transform);
 			handhelp.transform.GetComponent<Animator> ().SetTrigger ("HintToDragSticker");

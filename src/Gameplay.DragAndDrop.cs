@@ -552,7 +552,7 @@ public partial class Gameplay : MonoBehaviour
 				// unique.
 				stickercount += 1;
 				StickerScores += 1;
-				ImageClone = Instantiate (StickerImage) as GameObject;
+				ImageClone = Instantiate (StickerImage);
 				ImageClone.name = stickercount.ToString ();
 			
 				ImageClone.transform.SetParent (StickerCollection.transform.FindChild ("StickerBoard").FindChild ("StickerPanel"), false);

@@ -79,7 +79,7 @@ public partial class Gameplay : MonoBehaviour
         }
         // The picture stays hidden until image_animator_start shows it, after the background
         // slide.
-        img_temp = Instantiate(img) as Image;
+        img_temp = Instantiate(img);
         img_temp.gameObject.SetActive(false);
         img_temp.transform.SetParent(Learning.transform.GetChild(0).GetChild(0).transform, false);
 
@@ -237,7 +237,7 @@ public partial class Gameplay : MonoBehaviour
         {
             img_temp_string = img_temp_string.ToUpper();
         }
-        img_temp = Instantiate(img) as Image;
+        img_temp = Instantiate(img);
         img_temp.gameObject.SetActive(false);
         img_temp.transform.SetParent(FillTheBlank.transform.GetChild(0).GetChild(0).transform, false);
 

@@ -296,7 +296,7 @@ public partial class Gameplay: MonoBehaviour
 		if (GiftScore == 0)
 		{
 			HintFirstTime = true;
-			handhelp= (GameObject)Instantiate(HandClickHelp);
+			handhelp= Instantiate(HandClickHelp);
 			handhelp.transform.FindChild("shape").gameObject.SetActive(false);
 			handhelp.name = "handhelp";
 			handhelp.transform.SetParent(transform);
@@ -306,7 +306,7 @@ public partial class Gameplay: MonoBehaviour
 		else
 		{
 			HintFirstTime = false;
-			handhelp= (GameObject)Instantiate(HandClickHelp);
+			handhelp= Instantiate(HandClickHelp);
 			handhelp.transform.FindChild("shape").gameObject.SetActive(false);
 			handhelp.name = "handhelp";
 			handhelp.transform.SetParent(transform);

@@ -276,7 +276,7 @@ public partial class Gameplay : MonoBehaviour
         yield return new WaitForSeconds(0.01f);
         if (handhelpclose == null)
         {
-            handhelpclose = Instantiate(HandClickHelp) as GameObject;
+            handhelpclose = Instantiate(HandClickHelp);
             handhelpclose.name = "handhelpclose";
             handhelpclose.transform.SetParent(transform);
             handhelpclose.transform.GetComponent<Animator>().SetTrigger("HandCloseHelp");
@@ -502,7 +502,7 @@ public partial class Gameplay : MonoBehaviour
 
 
 
-        img_temp = Instantiate(img) as Image;
+        img_temp = Instantiate(img);
         // The picture stays hidden until image_animator_start runs at the end of setup.
         img_temp.gameObject.SetActive(false);
         img_temp.transform.SetParent(Tracing.transform.GetChild(0).GetChild(0).transform, false);
@@ -526,7 +526,7 @@ public partial class Gameplay : MonoBehaviour
                     box[i] = Instantiate(LastOddLetter);
                 else
                 {
-                    box[i] = Instantiate(LastEvenLetter) as GameObject;
+                    box[i] = Instantiate(LastEvenLetter);
                     // The last box at an odd index is widened to 110 so it lines up with the
                     // tighter spacing of -19 set on the letter box.
                     box[i].transform.GetComponent<LayoutElement>().preferredWidth = 110f;
