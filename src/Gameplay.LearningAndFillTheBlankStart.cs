@@ -144,8 +144,7 @@ public partial class Gameplay : MonoBehaviour
             // on, a letter keeps its own colour.
             if (!colorname.Contains(Img_temp_color) && colorname.Count > 0)
             {
-                var DO = DolphinAnimation.instance;
-                DO.ShuffleGenericList<string>(colorname);
+                DolphinAnimation.instance.ShuffleGenericList<string>(colorname);
                 Img_temp_color = colorname[0];
             }
             DroppingLetterColor(true, Img_temp_color, j, learning_abcd[j]);
@@ -295,8 +294,7 @@ public partial class Gameplay : MonoBehaviour
             Img_temp_color = CharacterImages.Instance.GetImageData(img_temp_string[tempint].ToString());
             if (!colorname.Contains(Img_temp_color) && colorname.Count > 0)
             {
-                var DO = DolphinAnimation.instance;
-                DO.ShuffleGenericList<string>(colorname);
+                DolphinAnimation.instance.ShuffleGenericList<string>(colorname);
                 Img_temp_color = colorname[0];
             }
             DroppingLetterColor(true, Img_temp_color, j, learning_abcd[j]);

@@ -335,8 +335,7 @@ public partial class Gameplay : MonoBehaviour
                 {
                     temporary_letter[object_check].transform.SetParent(Tracing.transform.GetChild(1).GetChild(0).transform, false);
                 }
-                int ss = learning_abcd[object_check].transform.GetSiblingIndex();
-                temporary_letter[object_check].transform.SetSiblingIndex(ss);
+                temporary_letter[object_check].transform.SetSiblingIndex(learning_abcd[object_check].transform.GetSiblingIndex());
                 temporary_letter[object_check].GetComponent<Animator>().SetTrigger("LetterTouched");
                 StartCoroutine("LetterParticle");
                 if (ForceToOrder)
@@ -399,8 +398,7 @@ public partial class Gameplay : MonoBehaviour
                     StickerCollection.transform.FindChild("StickerList").GetChild(object_check + 1).FindChild("LineLeft").gameObject.SetActive(true);
                 }
                 StickerClone.transform.SetParent(StickerCollection.transform.FindChild("StickerList"), false);
-                int s = StickerCollection.transform.FindChild("StickerList").GetChild(object_check).GetSiblingIndex();
-                StickerClone.transform.SetSiblingIndex(s);
+                StickerClone.transform.SetSiblingIndex(StickerCollection.transform.FindChild("StickerList").GetChild(object_check).GetSiblingIndex());
                 StickerClone.transform.GetComponent<Canvas>().overrideSorting = true;
                 StickerClone.transform.GetComponent<Canvas>().sortingOrder = 6;
                 // This reads child object_check + 1 even on the last sticker, which needs an extra
@@ -541,8 +539,7 @@ public partial class Gameplay : MonoBehaviour
                                     if (GameController._canInput == true)
                                     {
                                         GameController.instance.DisableInputForDelay(0.7f);
-                                        GameObject imageobject = box[a].transform.FindChild("GameObject/Text").gameObject;
-                                        box_text_letter = imageobject.GetComponent<Text>();
+                                        box_text_letter = box[a].transform.FindChild("GameObject/Text").GetComponent<Text>();
                                         if (WordSounds.ContainsKey(box_text_letter.text.ToLower()))
                                         {
                                             currentAudio.PlayOneShot(WordSounds[box_text_letter.text.ToLower()]);
