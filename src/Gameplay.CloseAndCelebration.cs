@@ -235,19 +235,18 @@ public partial class Gameplay : MonoBehaviour {
 			if (xdocument_handling.instance.Xdoc_StickerCollection.Root.Element ("Sticker").Element ("CollectedStickers") != null) {
 				foreach (XElement temp in xdocument_handling.instance.Xdoc_StickerCollection.Root.Element ("Sticker").Elements ("CollectedStickers")) {
 					StickerClone = Instantiate (StickerImage);
-					GameObject temp_obj = StickerClone;
-					temp_obj.transform.SetParent (StickerCollection.transform.FindChild ("StickerBoard").FindChild ("StickerPanel"), false);
+					StickerClone.transform.SetParent (StickerCollection.transform.FindChild ("StickerBoard").FindChild ("StickerPanel"), false);
 
 					// int.Parse and float.Parse throw if the id or position attribute is missing
 					// or not a number. float.Parse follows the current culture's decimal
 					// separator.
 					int id = int.Parse (temp.Attribute ("id").Value);
-					temp_obj.transform.GetChild (0).GetComponent <Image> ().sprite = Resources.Load <Sprite>("Stickers/" + id);
+					StickerClone.transform.GetChild (0).GetComponent <Image> ().sprite = Resources.Load <Sprite>("Stickers/" + id);
 
 					float xpos = float.Parse (temp.Attribute ("xpos").Value);
 					float ypos = float.Parse (temp.Attribute ("ypos").Value);
 					float zpos = float.Parse (temp.Attribute ("zpos").Value);
-					temp_obj.transform.localPosition = new Vector3 (xpos, ypos, zpos);
+					StickerClone.transform.localPosition = new Vector3 (xpos, ypos, zpos);
 				}
 			}
 		}

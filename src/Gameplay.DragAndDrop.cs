@@ -557,17 +557,16 @@ public partial class Gameplay : MonoBehaviour
 			
 				ImageClone.transform.SetParent (StickerCollection.transform.FindChild ("StickerBoard").FindChild ("StickerPanel"), false);
 				ImageClone.transform.GetChild (0).GetComponent<Image> ().sprite = StickerClone.transform.GetChild (0).GetChild (0).GetComponent<Image> ().sprite;
-				GameObject TempSticker = ImageClone;
 				DestroyTempLetter (StickerClone);
 				Vector3 pos = Camera.main.ScreenToWorldPoint (position);
 				pos.z = 0f;
-				TempSticker.transform.position = pos;
+				ImageClone.transform.position = pos;
 				// The sticker shrinks from double size to its normal size over one second.
 				// StickerSound runs at the start, and StarBack runs at the end with the sticker as
 				// its argument.
 				iTween.ScaleFrom (ImageClone, iTween.Hash ("onstart", "StickerSound", "onstarttarget", gameObject, "x", 2, "y", 2, "time", 1, "easetype", iTween.EaseType.easeInElastic, "oncomplete", "StarBack", "oncompletetarget", gameObject, "oncompleteparams", ImageClone));
 
-				Vector3 local = TempSticker.transform.localPosition;
+				Vector3 local = ImageClone.transform.localPosition;
 				// The position is saved in panel-local coordinates with z forced to 0, so it can
 				// be restored on the same panel.
 				Vector3 vect = new Vector3 (local.x, local.y, 0f);
