@@ -308,8 +308,8 @@ public partial class Gameplay : MonoBehaviour {
         yield return new WaitForSeconds(1.3f);
         Gameplay_lionSound.instance.LionJumpOnDolphin();
         yield return new WaitForSeconds(0.5f);
-		stopEmmit (surfparticle);
-		// The wait after stopEmmit lets particles already emitted finish their lifetime before the
+		stopEmit (surfparticle);
+		// The wait after stopEmit lets particles already emitted finish their lifetime before the
 		// despawn.
 		yield return new WaitForSeconds (2.2f);
 		surfparticle.SetParent (transform.parent.FindChild ("ParticleSpawner"));
@@ -322,7 +322,7 @@ public partial class Gameplay : MonoBehaviour {
 		surfparticle.localPosition = new Vector3 (220, -165, -1);
 		surfparticle.localScale = new Vector3 (1, 1, 1);
 		yield return new WaitForSeconds (3.8f);
-		stopEmmit (surfparticle);
+		stopEmit (surfparticle);
 		yield return new WaitForSeconds (2.2f);
 		surfparticle.SetParent (transform.parent.FindChild ("ParticleSpawner"));
 		ParticleSpawner.ParticlePool.Despawn (surfparticle);
@@ -331,11 +331,11 @@ public partial class Gameplay : MonoBehaviour {
 	/// Stops the root particle system and its direct children only, not deeper ones. Each of those
 	/// objects must have a ParticleSystem.
 	/// </summary>
-	void stopEmmit(Transform g){
-		ParticleSystem par = g.GetComponent <ParticleSystem>();
+	void stopEmit(Transform particle){
+		ParticleSystem par = particle.GetComponent <ParticleSystem>();
 		par.Stop ();
-		foreach (Transform obj in g) {
-			par = obj.GetComponent <ParticleSystem>();
+		foreach (Transform child in particle) {
+			par = child.GetComponent <ParticleSystem>();
 			par.Stop ();
 		}
 	}
