@@ -269,12 +269,12 @@ public partial class Gameplay : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Fades the lion shadow out and back in. When variable is true, it fades out over 0.5 s and
+	/// Fades the lion shadow out and back in. When briefly is true, it fades out over 0.5 s and
 	/// returns after 0.8 s. Otherwise it fades out over 0.1 s and returns after 2 s. Each fade-in
 	/// takes 0.3 s.
 	/// </summary>
-	public IEnumerator LionShadowFadeInOut(bool variable){
-		if (variable) {
+	public IEnumerator LionShadowFadeInOut(bool briefly){
+		if (briefly) {
 			iTween.ValueTo(LionShadow, iTween.Hash("from",1f,"to",0,"time",0.5f,"easetype","linear","onupdate",(System.Action<object>)((object newVal) => {
 				LionShadow.GetComponent<Image>().color = new Color(1f, 1f,1f,(float)newVal);
 			})));
@@ -283,7 +283,7 @@ public partial class Gameplay : MonoBehaviour {
 				LionShadow.GetComponent<Image>().color = new Color(1f, 1f,1f,(float)newVal);
 			})));
 		}
-		if (variable) {
+		if (briefly) {
 			yield return new WaitForSeconds (0.8f);
 			iTween.ValueTo(LionShadow, iTween.Hash("from",0,"to",1f,"time",0.3f,"easetype","linear","onupdate",(System.Action<object>)((object newVal) => {
 				LionShadow.GetComponent<Image>().color = new Color(1f, 1f,1f,(float)newVal);
