@@ -665,9 +665,9 @@ public partial class Gameplay : MonoBehaviour
         dolphin.GetComponent<MeshRenderer>().enabled = false;
     }
 
-    private void onCompleteText(GameObject g)
+    private void onCompleteText(GameObject floatingLetter)
     {
-        Destroy(g);
+        Destroy(floatingLetter);
     }
     #endregion
 }

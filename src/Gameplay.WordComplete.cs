@@ -214,9 +214,9 @@ public partial class Gameplay : MonoBehaviour
     /// value to the third, which also plays the whole-word sound and letter-box animation after 1
     /// second.
     /// </summary>
-    public IEnumerator CreateWordOnFrogAnim(int word)
+    public IEnumerator CreateWordOnFrogAnim(int pad)
     {
-        if (word == 0)
+        if (pad == 0)
         {
             PlaySoundForLetter(box[0].transform, new Vector3(-50.0f, -180.0f, -1.0f));
             Transform frog_wave = ParticleSpawner.ParticlePool.Spawn("frog_glitters");
@@ -225,7 +225,7 @@ public partial class Gameplay : MonoBehaviour
             frog_wave.localPosition = new Vector3(-50.0f, -180.0f, -1.0f);
             frog_wave.localScale = new Vector3(1f, 1f, 1f);
         }
-        else if (word == 1)
+        else if (pad == 1)
         {
             PlaySoundForLetter(box[1].transform, new Vector3(50.0f, -180.0f, -1.0f));
             Transform frog_wave = ParticleSpawner.ParticlePool.Spawn("frog_glitters");
@@ -261,10 +261,10 @@ public partial class Gameplay : MonoBehaviour
     {
         yield return new WaitForSeconds(0.35f);
         Gameplay_lionSound.instance.DolphinSpalshJump();
-        Transform DolphinParticle = ParticleSpawner.ParticlePool.Spawn("frog_wave");
-        DolphinParticle.SetParent(instance.transform);
-        DolphinParticle.GetComponent<RectTransform>().anchoredPosition = new Vector3(frogposition, -230.0f, -1.0f);
-        DolphinParticle.localScale = new Vector3(1.0f, 1.0f, 1.0f);
+        Transform FrogSplash = ParticleSpawner.ParticlePool.Spawn("frog_wave");
+        FrogSplash.SetParent(instance.transform);
+        FrogSplash.GetComponent<RectTransform>().anchoredPosition = new Vector3(frogposition, -230.0f, -1.0f);
+        FrogSplash.localScale = new Vector3(1.0f, 1.0f, 1.0f);
         StartCoroutine("CallLevelCompleteAnimation");
         yield return new WaitForSeconds(1.0f);
         // Reuses the pads spawned by fun_time_anim; they must still exist under these names when
