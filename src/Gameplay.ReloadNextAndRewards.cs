@@ -332,12 +332,12 @@ public partial class Gameplay: MonoBehaviour
 		Gameplay_lionSound.instance.GIftBoxOpen ();
 		// Range with int bounds excludes the upper bound, so toy sprites are named 1 to 24.
 		int t_name = UnityEngine.Random.Range(1, 25);
-		GameObject sticker = UnityEngine.Object.Instantiate((UnityEngine.Resources.Load("Prefab/ToyPrefab") as GameObject));
+		GameObject toy = UnityEngine.Object.Instantiate((UnityEngine.Resources.Load("Prefab/ToyPrefab") as GameObject));
 		Gameplay_lionSound.instance.StartCoroutine("GIftBoxOpen");
-		sticker.transform.SetParent(transform.FindChild("Background/WaterParent"));
-		sticker.GetComponent<Image>().sprite = Resources.Load<Sprite>("toys/" + t_name.ToString());
-		sticker.name = "toy";
-		sticker.GetComponent<Animator>().SetTrigger("ToyOpen");
+		toy.transform.SetParent(transform.FindChild("Background/WaterParent"));
+		toy.GetComponent<Image>().sprite = Resources.Load<Sprite>("toys/" + t_name.ToString());
+		toy.name = "toy";
+		toy.GetComponent<Animator>().SetTrigger("ToyOpen");
 		Gameplay_lionSound.instance.StartCoroutine("GiftKidsCheer");
 		yield return new WaitForSeconds(1.2f);
 		Transform giftrays = ParticleSpawner.ParticlePool.Spawn("gift_back_rays");
@@ -348,9 +348,9 @@ public partial class Gameplay: MonoBehaviour
 		yield return new WaitForSeconds(0.5f);
 		LionAnimationGameplay.instance.GiftBoxAnimation();
 		// Each opened gift appends a new entry; the same toy id can appear more than once.
-		XElement Sticker = new XElement("GiftCollection");
-		Sticker.Add(new XAttribute("id", t_name));
-		xdocument_handling.instance.Xdoc_StickerCollection.Element("Resources").Element("Gift").Add(Sticker);
+		XElement gift = new XElement("GiftCollection");
+		gift.Add(new XAttribute("id", t_name));
+		xdocument_handling.instance.Xdoc_StickerCollection.Element("Resources").Element("Gift").Add(gift);
 		XMLParser.SaveXML(xdocument_handling.instance.Xdoc_StickerCollection, "StickerCollection.xml", true);
 		// Clearing currentscore here restarts the two-step count toward the next sticker or gift.
 		currentscore = 0;
