@@ -135,10 +135,10 @@ public partial class Gameplay : MonoBehaviour
             learning_abcd[j].transform.SetParent(Learning.transform.FindChild("LettersPanel/Panel").transform, false);
             // Each call is expected to return an index into img_temp_string, so tiles show the
             // word's letters in shuffled order while boxes keep the spelled order.
-            int tempint = canvas.GetComponent<Learning_Random_Number>().Learning_Randomnumber();
-            learning_abcd[j].transform.GetChild(0).GetChild(0).GetComponent<Text>().text = img_temp_string[tempint].ToString();
-            learning_abcd[j].name = img_temp_string[tempint].ToString();
-            Img_temp_color = CharacterImages.Instance.GetImageData(img_temp_string[tempint].ToString());
+            int letterIndex = canvas.GetComponent<Learning_Random_Number>().Learning_Randomnumber();
+            learning_abcd[j].transform.GetChild(0).GetChild(0).GetComponent<Text>().text = img_temp_string[letterIndex].ToString();
+            learning_abcd[j].name = img_temp_string[letterIndex].ToString();
+            Img_temp_color = CharacterImages.Instance.GetImageData(img_temp_string[letterIndex].ToString());
             // A letter whose colour is not among the unused names gets a random unused colour
             // instead, so neighbouring tiles differ; once all four are used, from the fifth letter
             // on, a letter keeps its own colour.
@@ -173,8 +173,8 @@ public partial class Gameplay : MonoBehaviour
         {
             for (int j = 0; j < img_temp_string.Length; j++)
             {
-                Text pop = learning_abcd[j].transform.FindChild("GameObject/Text").GetComponent<Text>();
-                if (pop.text == "C" || pop.text == "c")
+                Text tileText = learning_abcd[j].transform.FindChild("GameObject/Text").GetComponent<Text>();
+                if (tileText.text == "C" || tileText.text == "c")
                 {
                     learning_abcd[j].transform.SetSiblingIndex(1);
                     break;
@@ -288,10 +288,10 @@ public partial class Gameplay : MonoBehaviour
                 learning_abcd[j] = Instantiate(Learning_Letter2);
             }
             learning_abcd[j].transform.SetParent(FillTheBlank.transform.FindChild("LettersPanel/Panel").transform, false);
-            int tempint = canvas.GetComponent<Learning_Random_Number>().Learning_Randomnumber();
-            learning_abcd[j].transform.GetChild(0).GetChild(0).GetComponent<Text>().text = img_temp_string[tempint].ToString();
-            learning_abcd[j].name = img_temp_string[tempint].ToString();
-            Img_temp_color = CharacterImages.Instance.GetImageData(img_temp_string[tempint].ToString());
+            int letterIndex = canvas.GetComponent<Learning_Random_Number>().Learning_Randomnumber();
+            learning_abcd[j].transform.GetChild(0).GetChild(0).GetComponent<Text>().text = img_temp_string[letterIndex].ToString();
+            learning_abcd[j].name = img_temp_string[letterIndex].ToString();
+            Img_temp_color = CharacterImages.Instance.GetImageData(img_temp_string[letterIndex].ToString());
             if (!colorname.Contains(Img_temp_color) && colorname.Count > 0)
             {
                 DolphinAnimation.instance.ShuffleGenericList<string>(colorname);
@@ -308,9 +308,9 @@ public partial class Gameplay : MonoBehaviour
         {
             // The returned index is expected to differ on each call; a repeat would hide fewer
             // letters than intended.
-            int cal = canvas.GetComponent<FillBlanks_RandomNumber>().FillBlanksRandomNumber();
+            int hiddenIndex = canvas.GetComponent<FillBlanks_RandomNumber>().FillBlanksRandomNumber();
 
-            box[cal].transform.FindChild("GameObject/Text").gameObject.SetActive(false);
+            box[hiddenIndex].transform.FindChild("GameObject/Text").gameObject.SetActive(false);
         }
         // Only still-visible boxes take the colour and outline of the first tile with the same
         // letter, so the given letters match their tiles.
@@ -323,9 +323,9 @@ public partial class Gameplay : MonoBehaviour
 
                     if (box[j].transform.FindChild("GameObject/Text").GetComponent<Text>().text == learning_abcd[l].transform.FindChild("GameObject/Text").GetComponent<Text>().text)
                     {
-                        string temp = learning_abcd[l].transform.FindChild("GameObject").GetComponent<Image>().sprite.name;
-                        DroppingLetterColor(false, temp, j, box[j]);
-                        DroppingLetterOutline(temp, box[j]);
+                        string spriteName = learning_abcd[l].transform.FindChild("GameObject").GetComponent<Image>().sprite.name;
+                        DroppingLetterColor(false, spriteName, j, box[j]);
+                        DroppingLetterOutline(spriteName, box[j]);
                         box[j].transform.GetChild(0).GetChild(0).GetComponent<Text>().color = new Color32(255, 255, 255, 255);
                         break;
                     }
@@ -354,8 +354,8 @@ public partial class Gameplay : MonoBehaviour
         {
             for (int j = 0; j < img_temp_string.Length; j++)
             {
-                string pop = learning_abcd[j].transform.FindChild("GameObject/Text").GetComponent<Text>().text;
-                if (pop == "H" || pop == "h")
+                string tileLetter = learning_abcd[j].transform.FindChild("GameObject/Text").GetComponent<Text>().text;
+                if (tileLetter == "H" || tileLetter == "h")
                 {
                     learning_abcd[j].transform.SetSiblingIndex(1);
                     break;
@@ -372,9 +372,9 @@ public partial class Gameplay : MonoBehaviour
 
                         if (box[j].transform.FindChild("GameObject/Text").GetComponent<Text>().text == learning_abcd[l].transform.FindChild("GameObject/Text").GetComponent<Text>().text)
                         {
-                            string temp = learning_abcd[l].transform.FindChild("GameObject").GetComponent<Image>().sprite.name;
-                            DroppingLetterColor(false, temp, j, box[j]);
-                            DroppingLetterOutline(temp, box[j]);
+                            string spriteName = learning_abcd[l].transform.FindChild("GameObject").GetComponent<Image>().sprite.name;
+                            DroppingLetterColor(false, spriteName, j, box[j]);
+                            DroppingLetterOutline(spriteName, box[j]);
                             box[j].transform.GetChild(0).GetChild(0).GetComponent<Text>().color = new Color32(255, 255, 255, 255);
                             box[j].transform.FindChild("GameObject/Text").gameObject.SetActive(true);
                             // new Color takes components in 0..1; values of 255 are clamped, so
