@@ -233,19 +233,19 @@ public partial class Gameplay : MonoBehaviour {
 		// below, which keeps them from being added twice.
 		if (gamejuststart) {
 			if (xdocument_handling.instance.Xdoc_StickerCollection.Root.Element ("Sticker").Element ("CollectedStickers") != null) {
-				foreach (XElement temp in xdocument_handling.instance.Xdoc_StickerCollection.Root.Element ("Sticker").Elements ("CollectedStickers")) {
+				foreach (XElement savedSticker in xdocument_handling.instance.Xdoc_StickerCollection.Root.Element ("Sticker").Elements ("CollectedStickers")) {
 					StickerClone = Instantiate (StickerImage);
 					StickerClone.transform.SetParent (StickerCollection.transform.FindChild ("StickerBoard").FindChild ("StickerPanel"), false);
 
 					// int.Parse and float.Parse throw if the id or position attribute is missing
 					// or not a number. float.Parse follows the current culture's decimal
 					// separator.
-					int id = int.Parse (temp.Attribute ("id").Value);
+					int id = int.Parse (savedSticker.Attribute ("id").Value);
 					StickerClone.transform.GetChild (0).GetComponent <Image> ().sprite = Resources.Load <Sprite>("Stickers/" + id);
 
-					float xpos = float.Parse (temp.Attribute ("xpos").Value);
-					float ypos = float.Parse (temp.Attribute ("ypos").Value);
-					float zpos = float.Parse (temp.Attribute ("zpos").Value);
+					float xpos = float.Parse (savedSticker.Attribute ("xpos").Value);
+					float ypos = float.Parse (savedSticker.Attribute ("ypos").Value);
+					float zpos = float.Parse (savedSticker.Attribute ("zpos").Value);
 					StickerClone.transform.localPosition = new Vector3 (xpos, ypos, zpos);
 				}
 			}

@@ -576,8 +576,8 @@ public partial class Gameplay : MonoBehaviour
 				// The sticker id comes from the StickerList child one after object_check. That
 				// child's name must parse as an integer, or int.Parse throws.
 				int stickernumber = int.Parse (StickerCollection.transform.FindChild ("StickerList").GetChild (object_check + 1).name);
-				XElement xeler = new XElement ("CollectedStickers", new XAttribute ("id", stickernumber.ToString ()), new XAttribute ("xpos", vect.x.ToString ()), new XAttribute ("ypos", vect.y.ToString ()), new XAttribute ("zpos", vect.z.ToString ()), new XAttribute ("stickername", StickerName));
-				xdocument_handling.instance.Xdoc_StickerCollection.Element ("Resources").Element ("Sticker").Add (xeler);
+				XElement collectedSticker = new XElement ("CollectedStickers", new XAttribute ("id", stickernumber.ToString ()), new XAttribute ("xpos", vect.x.ToString ()), new XAttribute ("ypos", vect.y.ToString ()), new XAttribute ("zpos", vect.z.ToString ()), new XAttribute ("stickername", StickerName));
+				xdocument_handling.instance.Xdoc_StickerCollection.Element ("Resources").Element ("Sticker").Add (collectedSticker);
 				XMLParser.SaveXML (xdocument_handling.instance.Xdoc_StickerCollection, "StickerCollection.xml", true);
 				byte[] tempxml = File.ReadAllBytes (Application.persistentDataPath + "/SettingMenu.xml");
 

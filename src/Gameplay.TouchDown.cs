@@ -414,9 +414,9 @@ public partial class Gameplay : MonoBehaviour
                 if (stickercount >= 1 && IsShineOn == true)
                 {
                     IsShineOn = false;
-                    GameObject tempobject = transform.FindChild("StickerCollection/StickerBoard/StickerPanel").gameObject;
-                    GameObject temp_object2 = tempobject.transform.FindChild(stickercount.ToString()).gameObject;
-                    temp_object2.transform.FindChild("sticker_shine_1").SetParent(transform.parent.FindChild("ParticleSpawner"));
+                    GameObject stickerPanel = transform.FindChild("StickerCollection/StickerBoard/StickerPanel").gameObject;
+                    GameObject placedSticker = stickerPanel.transform.FindChild(stickercount.ToString()).gameObject;
+                    placedSticker.transform.FindChild("sticker_shine_1").SetParent(transform.parent.FindChild("ParticleSpawner"));
                     ParticleSpawner.ParticlePool.Despawn(transform.parent.FindChild("ParticleSpawner/sticker_shine_1"));
                 }
                 Gameplay_lionSound.instance.StickerStar();
