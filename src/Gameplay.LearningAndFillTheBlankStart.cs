@@ -70,9 +70,9 @@ public partial class Gameplay : MonoBehaviour
         var dataValues = from temp in xdoc_imgdata_learning.Root.Element("ImageData").Elements("ImgData")
                          select temp;
         // The stored score is reduced modulo 62 above, so ids must run 0..61; a missing id makes
-        // incidentValue null and the next line throws.
-        XElement incidentValue = dataValues.Where(temp1 => temp1.Attribute("id").Value == SelectedLetterNumber.ToString()).FirstOrDefault();
-        img_temp_string = incidentValue.Attribute("name").Value;
+        // wordNode null and the next line throws.
+        XElement wordNode = dataValues.Where(temp1 => temp1.Attribute("id").Value == SelectedLetterNumber.ToString()).FirstOrDefault();
+        img_temp_string = wordNode.Attribute("name").Value;
         if (xdocument_handling.instance.Xdoc_SettingMenu.Root.Element("Setting").Element("LetterStyle").Attribute("value").Value == "capital")
         {
             img_temp_string = img_temp_string.ToUpper();
@@ -230,8 +230,8 @@ public partial class Gameplay : MonoBehaviour
 
         var dataValues = from temp in xdoc_imgdata_filltheblank.Root.Element("ImageData").Elements("ImgData")
                          select temp;
-        XElement incidentValue = dataValues.Where(temp1 => temp1.Attribute("id").Value == SelectedLetterNumber.ToString()).FirstOrDefault();
-        img_temp_string = incidentValue.Attribute("name").Value;
+        XElement wordNode = dataValues.Where(temp1 => temp1.Attribute("id").Value == SelectedLetterNumber.ToString()).FirstOrDefault();
+        img_temp_string = wordNode.Attribute("name").Value;
         if (xdocument_handling.instance.Xdoc_SettingMenu.Root.Element("Setting").Element("LetterStyle").Attribute("value").Value == "capital")
         {
             img_temp_string = img_temp_string.ToUpper();
