@@ -546,9 +546,9 @@ public partial class Gameplay : MonoBehaviour {
 		yield return new WaitForSeconds (0.6f);
 		// The wind leaf effect is swapped for confetti during the celebration.
 		ParticleSpawner.ParticlePool.Despawn (transform.parent.FindChild ("ParticleSpawner/wind_leaf_1"));
-		Transform ConfettinParticle = ParticleSpawner.ParticlePool.Spawn ("confetti");
-		ConfettinParticle.localPosition = new Vector3 (-2, 311, -1);
-		ConfettinParticle.localScale = new Vector3 (1, 1, 1);
+		Transform ConfettiParticle = ParticleSpawner.ParticlePool.Spawn ("confetti");
+		ConfettiParticle.localPosition = new Vector3 (-2, 311, -1);
+		ConfettiParticle.localScale = new Vector3 (1, 1, 1);
 	}
 
 }

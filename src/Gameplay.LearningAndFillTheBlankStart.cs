@@ -454,36 +454,36 @@ public partial class Gameplay : MonoBehaviour
 
         if (Tracing.activeSelf)
         {
-            GameObject LetterBackgroud = Tracing.transform.GetChild(0).gameObject;
+            GameObject LetterBackground = Tracing.transform.GetChild(0).gameObject;
             transform.FindChild("Tracing/LettersPanel").localPosition = new Vector3(0, -750, 0);
-            LetterBackgroud.transform.FindChild("LetterBox").localScale = Vector3.one;
+            LetterBackground.transform.FindChild("LetterBox").localScale = Vector3.one;
             // animatormove makes the background slide happen once; later words keep the background
             // where it is.
             if (!animatormove)
             {
-                LetterBackgroud.transform.DOLocalMoveX(50, 0.5f);
+                LetterBackground.transform.DOLocalMoveX(50, 0.5f);
                 animatormove = true;
             }
         }
         else if (Learning.activeSelf)
         {
-            GameObject LetterBackgroud = Learning.transform.GetChild(0).gameObject;
+            GameObject LetterBackground = Learning.transform.GetChild(0).gameObject;
             transform.FindChild("Learning/LettersPanel").localPosition = new Vector3(0, -750, 0);
-            LetterBackgroud.transform.FindChild("LetterBox").localScale = Vector3.one;
+            LetterBackground.transform.FindChild("LetterBox").localScale = Vector3.one;
             if (!animatormove)
             {
-                LetterBackgroud.transform.DOLocalMoveX(50, 0.5f);
+                LetterBackground.transform.DOLocalMoveX(50, 0.5f);
                 animatormove = true;
             }
         }
         else if (FillTheBlank.activeSelf)
         {
-            GameObject LetterBackgroud = FillTheBlank.transform.GetChild(0).gameObject;
+            GameObject LetterBackground = FillTheBlank.transform.GetChild(0).gameObject;
             transform.FindChild("FillTheBlank/LettersPanel").localPosition = new Vector3(0, -750, 0);
-            LetterBackgroud.transform.FindChild("LetterBox").localScale = Vector3.one;
+            LetterBackground.transform.FindChild("LetterBox").localScale = Vector3.one;
             if (!animatormove)
             {
-                LetterBackgroud.transform.DOLocalMoveX(50, 0.5f);
+                LetterBackground.transform.DOLocalMoveX(50, 0.5f);
                 animatormove = true;
             }
         }
