@@ -173,7 +173,7 @@ public partial class Gameplay : MonoBehaviour {
 
 		IsGoodJobDone = false;
 		GameObject stickerlist = StickerCollection.transform.FindChild ("StickerList").gameObject;
-		LionAnimationGameplay.instance.EnterNewSceneAnimaton ();
+		LionAnimationGameplay.instance.EnterNewSceneAnimation ();
 		// The first time in, nine stickers numbered 1 to 9 are made. Moving child 5 to the front
 		// puts sticker 6 first.
 		if (StickerScores == 0) {

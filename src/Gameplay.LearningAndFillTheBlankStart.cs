@@ -444,7 +444,7 @@ public partial class Gameplay : MonoBehaviour
         // The word's clip is looked up by the upper-case word, so resource names must be upper
         // case regardless of the letter style setting.
         LetterSound = Resources.Load<AudioClip>("Sound/ABC Spell/WordSound/" + img_temp_string.ToUpper());
-        LionAnimationGameplay.instance.EnterNewSceneAnimaton();
+        LionAnimationGameplay.instance.EnterNewSceneAnimation();
         StartCoroutine("LionImageStringSound", img_temp_string);
         ishelpinable = true;
         HelpOffOnNext = false;

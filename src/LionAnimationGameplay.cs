@@ -75,7 +75,7 @@ public class LionAnimationGameplay : MonoBehaviour {
         }
 
     }
-    public void EnterNewSceneAnimaton()
+    public void EnterNewSceneAnimation()
     {
         // The scene-entry pose starts 1.2 s after the call. Calling this again within that window
         // queues a second start.
