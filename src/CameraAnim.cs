@@ -55,7 +55,7 @@ public class CameraAnim : MonoBehaviour
 
         yield return new WaitForSeconds(3);
         // The animator is removed so it stops overriding the camera position and size that
-        // stopAnimaton resets.
+        // stopAnimation resets.
         Destroy(GetComponent<Animator>());
         MainMenuLionAnimation.instance.StartCoroutine("LionImGladUHere");
         IsStopAnim = true;
@@ -82,7 +82,7 @@ public class CameraAnim : MonoBehaviour
             gameObject.AddComponent<AudioSource>().PlayOneShot(ship_Sound);
         }
     }
-    void stopAnimaton()
+    void stopAnimation()
     {
         // Returns the camera to the standard 2D position and a size of 5, undoing the zoomed intro
         // framing.

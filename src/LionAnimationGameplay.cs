@@ -164,7 +164,7 @@ public class LionAnimationGameplay : MonoBehaviour {
 
                 Dolphin2.transform.localPosition = new Vector3(-85, -260, 0);
 
-                iTween.MoveTo(Dolphin2, iTween.Hash("onstart", "DlophinSound", "onstarttarget", this.gameObject, "x", 95f, "y", -164f, "time", 0.4f, "easetype", iTween.EaseType.linear, "islocal", true, "oncomplete", "DolphinWibeOnComplete", "oncompletetarget", this.gameObject));
+                iTween.MoveTo(Dolphin2, iTween.Hash("onstart", "DolphinSound", "onstarttarget", this.gameObject, "x", 95f, "y", -164f, "time", 0.4f, "easetype", iTween.EaseType.linear, "islocal", true, "oncomplete", "DolphinWibeOnComplete", "oncompletetarget", this.gameObject));
                 Gameplay.instance.StartCoroutine("LionDolphinParticle");
                 break;
             case 2:
@@ -183,7 +183,7 @@ public class LionAnimationGameplay : MonoBehaviour {
         // back at 0, and the step was 2.
         return (LionTransactionCounter + 2) % 3;
     }
-    void DlophinSound()
+    void DolphinSound()
     {
         StartCoroutine("DolphinMove");
     }
@@ -349,11 +349,11 @@ public class LionAnimationGameplay : MonoBehaviour {
                     if (ObjectiveCompleteCounter % 2 != 0)
                     {
                         skeletonAnimation.state.SetAnimation(0, "Blowing_Whistle", false);
-                        StartCoroutine("BlowingWhstleObjectiveComplete");
+                        StartCoroutine("BlowingWhistleObjectiveComplete");
                     }
                     else
                     {
-                        StartCoroutine("BlowingWhstleObjectiveComplete");
+                        StartCoroutine("BlowingWhistleObjectiveComplete");
                         skeletonAnimation.state.SetAnimation(0, "Blowing_Whistle", false);
                     }
 
@@ -428,7 +428,7 @@ public class LionAnimationGameplay : MonoBehaviour {
                     else
                     {
                         skeletonAnimation.state.SetAnimation(0, "Blowing_Whistle", false);
-                        StartCoroutine("BlowingWhstleObjectiveComplete");
+                        StartCoroutine("BlowingWhistleObjectiveComplete");
                     }
 
                 }
@@ -548,7 +548,7 @@ public class LionAnimationGameplay : MonoBehaviour {
         DolphinJumpGameObject.SetActive(true);
         DolphinJumpGameObject.GetComponent<DolphinAnimation>().startDolphinJump();
     }
-    IEnumerator BlowingWhstleObjectiveComplete()
+    IEnumerator BlowingWhistleObjectiveComplete()
     {
         yield return new WaitForSeconds(0.5f);
         Gameplay_lionSound.instance.LionWhistle();
@@ -675,7 +675,7 @@ public class LionAnimationGameplay : MonoBehaviour {
         AnimationCategory = "GiftBox";
         skeletonAnimation.state.ClearTracks();
         skeletonAnimation.state.SetAnimation(0, "Blowing_Whistle", false);
-        StartCoroutine("BlowingWhstleObjectiveComplete");
+        StartCoroutine("BlowingWhistleObjectiveComplete");
         StartCoroutine("DolphinJumpAnimationGiftBox");
 
     }
