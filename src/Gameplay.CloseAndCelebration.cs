@@ -509,7 +509,7 @@ public partial class Gameplay : MonoBehaviour {
 			for (int i = number; i > number - 8; i--) {
 				// FirstOrDefault returns null if an id is missing, and the next line would then
 				// throw.
-				XElement words = xdocument_handling.instance.ImageCollected.Root.Element ("Report").Elements ("Spelling").Where (temp1 => temp1.Attribute ("id").Value == i.ToString ()).FirstOrDefault ();
+				XElement words = xdocument_handling.instance.ImageCollected.Root.Element ("Report").Elements ("Spelling").Where (entry => entry.Attribute ("id").Value == i.ToString ()).FirstOrDefault ();
 				string wordname = words.Attribute ("spelling").Value;
 				toy_thread.transform.GetChild (count).FindChild ("thread_toy/toy").GetComponent <Image> ().sprite = Resources.Load <Sprite> ("images/" + wordname.ToLower ());
 				toy_thread.transform.GetChild (count).FindChild ("thread_toy/toy").GetComponent <Image> ().SetNativeSize ();

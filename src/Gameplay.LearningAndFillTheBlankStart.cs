@@ -67,11 +67,11 @@ public partial class Gameplay : MonoBehaviour
                 SelectedLetterNumber = SelectedLetterNumber % 62;
             }
         }
-        var dataValues = from temp in xdoc_imgdata_learning.Root.Element("ImageData").Elements("ImgData")
-                         select temp;
+        var dataValues = from entry in xdoc_imgdata_learning.Root.Element("ImageData").Elements("ImgData")
+                         select entry;
         // The stored score is reduced modulo 62 above, so ids must run 0..61; a missing id makes
         // wordNode null and the next line throws.
-        XElement wordNode = dataValues.Where(temp1 => temp1.Attribute("id").Value == SelectedLetterNumber.ToString()).FirstOrDefault();
+        XElement wordNode = dataValues.Where(entry => entry.Attribute("id").Value == SelectedLetterNumber.ToString()).FirstOrDefault();
         img_temp_string = wordNode.Attribute("name").Value;
         if (xdocument_handling.instance.Xdoc_SettingMenu.Root.Element("Setting").Element("LetterStyle").Attribute("value").Value == "capital")
         {
@@ -228,9 +228,9 @@ public partial class Gameplay : MonoBehaviour
             }
         }
 
-        var dataValues = from temp in xdoc_imgdata_filltheblank.Root.Element("ImageData").Elements("ImgData")
-                         select temp;
-        XElement wordNode = dataValues.Where(temp1 => temp1.Attribute("id").Value == SelectedLetterNumber.ToString()).FirstOrDefault();
+        var dataValues = from entry in xdoc_imgdata_filltheblank.Root.Element("ImageData").Elements("ImgData")
+                         select entry;
+        XElement wordNode = dataValues.Where(entry => entry.Attribute("id").Value == SelectedLetterNumber.ToString()).FirstOrDefault();
         img_temp_string = wordNode.Attribute("name").Value;
         if (xdocument_handling.instance.Xdoc_SettingMenu.Root.Element("Setting").Element("LetterStyle").Attribute("value").Value == "capital")
         {

@@ -72,7 +72,7 @@ public partial class Gameplay : MonoBehaviour
 			// The lookup matches the id as a string, so the data file must contain an ImgData
 			// whose id is exactly the wrapped number. If it is missing, FirstOrDefault returns
 			// null and the next line fails.
-			XElement wordNode = xdoc_imgdata_tracing.Descendants ("ImgData").Where (temp1 => temp1.Attribute ("id").Value == SelectedLetterNumber.ToString ()).FirstOrDefault ();
+			XElement wordNode = xdoc_imgdata_tracing.Descendants ("ImgData").Where (entry => entry.Attribute ("id").Value == SelectedLetterNumber.ToString ()).FirstOrDefault ();
 			img_temp_string = wordNode.Attribute ("name").Value;
 			if (xdocument_handling.instance.Xdoc_SettingMenu.Root.Element ("Setting").Element ("LetterStyle").Attribute ("value").Value == "capital") {
 				img_temp_string = img_temp_string.ToUpper ();
@@ -194,7 +194,7 @@ public partial class Gameplay : MonoBehaviour
 					SelectedLetterNumber = SelectedLetterNumber % 62;
 				}
 			}
-			XElement wordNode = xdoc_imgdata_learning.Root.Element ("ImageData").Elements ("ImgData").Where (temp1 => temp1.Attribute ("id").Value == SelectedLetterNumber.ToString ()).FirstOrDefault ();
+			XElement wordNode = xdoc_imgdata_learning.Root.Element ("ImageData").Elements ("ImgData").Where (entry => entry.Attribute ("id").Value == SelectedLetterNumber.ToString ()).FirstOrDefault ();
 			img_temp_string = wordNode.Attribute ("name").Value;
 			if (xdocument_handling.instance.Xdoc_SettingMenu.Root.Element ("Setting").Element ("LetterStyle").Attribute ("value").Value == "capital") {
 				img_temp_string = img_temp_string.ToUpper ();
@@ -300,7 +300,7 @@ public partial class Gameplay : MonoBehaviour
 					SelectedLetterNumber = SelectedLetterNumber % 62;
 				}
 			}
-			XElement wordNode = xdoc_imgdata_filltheblank.Root.Element ("ImageData").Elements ("ImgData").Where (temp1 => temp1.Attribute ("id").Value == SelectedLetterNumber.ToString ()).FirstOrDefault ();
+			XElement wordNode = xdoc_imgdata_filltheblank.Root.Element ("ImageData").Elements ("ImgData").Where (entry => entry.Attribute ("id").Value == SelectedLetterNumber.ToString ()).FirstOrDefault ();
 			img_temp_string = wordNode.Attribute ("name").Value;
 			if (xdocument_handling.instance.Xdoc_SettingMenu.Root.Element ("Setting").Element ("LetterStyle").Attribute ("value").Value == "capital") {
 				img_temp_string = img_temp_string.ToUpper ();

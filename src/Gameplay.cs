@@ -489,7 +489,7 @@ public partial class Gameplay : MonoBehaviour
 
         //====================================================
 
-        XElement node = xdoc_imgdata_tracing.Root.Element("ImageData").Elements("ImgData").Where(temp1 => temp1.Attribute("id").Value == SelectedLetterNumber.ToString()).FirstOrDefault();
+        XElement node = xdoc_imgdata_tracing.Root.Element("ImageData").Elements("ImgData").Where(entry => entry.Attribute("id").Value == SelectedLetterNumber.ToString()).FirstOrDefault();
         img_temp_string = node.Attribute("name").Value;
 
 
